@@ -30,7 +30,7 @@ namespace brinovia
             this.eta0 = 0.6533689;
         }
 
-        private double[] getPvalues()
+        internal double[] getPvalues()
         {
             Console.WriteLine(file);
             double[] pvaluesArray = null;
