@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using brinovia;
 
 namespace MiviVio
 {
@@ -7,6 +9,16 @@ namespace MiviVio
     /// </summary>
     public class Program
     {
+        private const string Usage =
+            "usage: brinovia COMMAND name=path ...\n" +
+            "  fit first=PVALUES    fits the p-value distribution";
+
+        // Smallest Beta shape the fits may take; the shapes must stay above zero.
+        private const double MinimumShape = 1e-3;
+
+        // Step of the KS distance between a model sample and the data.
+        private const double KSStep = 0.01;
+
         // BUBModel_AlphaFirst fit, read by SingleSpeciesModelBUBModel_AlphaFirst
         public double alpha = double.NaN;
         public double alpha_first = double.NaN;
@@ -22,8 +34,161 @@ namespace MiviVio
 
         public static int Main(string[] args)
         {
-            Console.WriteLine("usage: brinovia COMMAND name=path ...");
-            return 1;
+            try
+            {
+                return new Program().Run(args) ? 0 : 1;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e.Message);
+                return 1;
+            }
+        }
+
+        /// <summary>
+        /// Runs the command in args[0] on the name=path pairs after it. An unknown or missing
+        /// command prints the usage and returns false.
+        /// </summary>
+        public bool Run(string[] args)
+        {
+            Hashtable filenames = new Hashtable();
+            for (int i = 1; i < args.Length; i++)
+            {
+                string[] pair = args[i].Split(new char[] { '=' }, 2);
+                if (pair.Length < 2)
+                {
+                    Console.WriteLine(Usage);
+                    return false;
+                }
+                filenames[pair[0]] = pair[1];
+            }
+
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "fit":
+                    fit((string)filenames["first"]);
+                    return true;
+                default:
+                    Console.WriteLine(Usage);
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Fits each model of the p-value distribution to the file and prints its estimates.
+        /// </summary>
+        private void fit(string path)
+        {
+            PValues pValues = new PValues(path);
+            double[] data = pValues.Data;
+
+            new Continuous(path, 0.5).Run();
+
+            EMAlgorithmBetaUniform emBetaUniform = EMAlgorithmBetaUniform.Run(data, 0.5, 1, 2, 0.001);
+            Console.WriteLine("EM beta-uniform: Eta0 = " + emBetaUniform.Eta0 + ", Alpha = " + emBetaUniform.Alpha + ", Beta = " + emBetaUniform.Beta);
+
+            BetaEtaOptimization betaEta = BetaEtaOptimization.OptimizeLikelihood(data, 100, 1);
+            Console.WriteLine("Beta-eta: Eta = " + betaEta.Eta + ", Beta = " + betaEta.Beta + ", AIC = " + betaEta.AIC());
+
+            ExpEtaOptimization expEta = ExpEtaOptimization.OptimizeLikelihood(data, 1, 100, 0.001);
+            Console.WriteLine("Exp-eta: Eta = " + expEta.Eta + ", Lambda = " + expEta.Lambda + ", AIC = " + expEta.AIC());
+
+            fitBUBModel_AlphaFirst(pValues);
+            fitBUBModel(pValues);
+            fitBBUBModel(pValues);
+        }
+
+        /// <summary>
+        /// Fits BUBModel_AlphaFirst, x = {alpha, alphaFirst, beta, phi0, phi1}, into alpha,
+        /// alpha_first, beta, w2 (the uniform weight) and w3 (the Beta(alpha, 1) weight).
+        /// </summary>
+        public void fitBUBModel_AlphaFirst(PValues pValues)
+        {
+            BUBModel_AlphaFirst model = new BUBModel_AlphaFirst(pValues);
+            double[] x = minimize(model.ObjectiveFct, new double[] { 2, 1, 2, 0.3, 0.3 }, 3);
+            alpha = x[0];
+            alpha_first = x[1];
+            beta = x[2];
+            w2 = x[4];
+            w3 = 1 - x[3] - x[4];
+            double[] sample = model.SampleDist(alpha, alpha_first, beta, new double[] { x[3], x[4] }, pValues.Data.Length);
+            Console.WriteLine("BUBModel_AlphaFirst: alpha = " + alpha + ", alpha_first = " + alpha_first + ", beta = " + beta
+                + ", w1 = " + x[3] + ", w2 = " + w2 + ", w3 = " + w3 + ", KS = " + KSTest.Run(KSStep, sample, pValues.Data));
+        }
+
+        /// <summary>
+        /// Fits BUBModel, x = {alpha, beta, phi0, phi1}, to each layer into alphaCoop, betaCoop,
+        /// w2Coop and w3Coop.
+        /// </summary>
+        public void fitBUBModel(PValues pValues)
+        {
+            int layers = pValues.DataArray.Count;
+            alphaCoop = new double[layers];
+            betaCoop = new double[layers];
+            w2Coop = new double[layers];
+            w3Coop = new double[layers];
+            for (int i = 0; i < layers; i++)
+            {
+                double[] data = pValues.DataArray[i];
+                BUBModel model = new BUBModel(new PValues(data));
+                double[] x = minimize(model.ObjectiveFct, new double[] { 2, 2, 0.3, 0.3 }, 2);
+                alphaCoop[i] = x[0];
+                betaCoop[i] = x[1];
+                w2Coop[i] = x[3];
+                w3Coop[i] = 1 - x[2] - x[3];
+                double[] sample = model.SampleDist(x[0], x[1], new double[] { x[2], x[3] }, data.Length);
+                Console.WriteLine("BUBModel (" + (i + 1) + "): alpha = " + x[0] + ", beta = " + x[1] + ", w1 = " + x[2]
+                    + ", w2 = " + w2Coop[i] + ", w3 = " + w3Coop[i] + ", KS = " + KSTest.Run(KSStep, sample, data));
+            }
+        }
+
+        /// <summary>
+        /// Fits both parts of BBUBModel: x = {alpha, beta} below the cut and
+        /// x = {alpha, beta, phi0, phi1} above it.
+        /// </summary>
+        public BBUBModelParameters fitBBUBModel(PValues pValues)
+        {
+            BBUBModel model = new BBUBModel(pValues);
+            double[] sig = minimize(model.ObjectiveFct_Significant, new double[] { 1, 2 }, 2);
+            double[] notSig = minimize(model.ObjectiveFct_NotSignificant, new double[] { 2, 2, 0.3, 0.3 }, 2);
+            BBUBModelParameters parameters = new BBUBModelParameters(sig[0], sig[1], notSig[0], notSig[1], notSig[3], 1 - notSig[2] - notSig[3]);
+            double[] sample = model.SampleDist(sig[0], sig[1], notSig[0], notSig[1], new double[] { notSig[2], notSig[3] },
+                model.PValues_Sig.Data.Length, model.PValues_NotSig.Data.Length);
+            Console.WriteLine("BBUBModel: alpha_sig = " + parameters.Alpha_sig + ", beta_sig = " + parameters.Beta_sig
+                + ", alpha_notSig = " + parameters.Alpha_notSig + ", beta_notSig = " + parameters.Beta_notSig + ", w1 = " + parameters.W1
+                + ", w2 = " + parameters.W2 + ", w3 = " + parameters.W3 + ", KS = " + KSTest.Run(KSStep, sample, pValues.Data));
+            return parameters;
+        }
+
+        /// <summary>
+        /// Minimises an objective whose x holds nShapes Beta shapes (kept at or above
+        /// MinimumShape), then, if present, two mixture weights phi0 and phi1 (kept at or above 0,
+        /// with phi0 + phi1 &lt;= 1).
+        /// </summary>
+        private static double[] minimize(LincoaObjectiveFunctionDelegate objective, double[] x0, int nShapes)
+        {
+            int n = x0.Length;
+            int m = n == nShapes ? n : n + 1;
+            double[,] a = new double[m, n];
+            double[] b = new double[m];
+            for (int i = 0; i < n; i++)
+            {
+                a[i, i] = -1;
+                b[i] = i < nShapes ? -MinimumShape : 0;
+            }
+            if (m > n)
+            {
+                a[n, nShapes] = 1;
+                a[n, nShapes + 1] = 1;
+                b[n] = 1;
+            }
+            CompassSearch search = new CompassSearch(objective, a, b);
+            search.TrustRegionRadiusStart = 0.25;
+            search.TrustRegionRadiusEnd = 1e-4;
+            search.MaximumFunctionCalls = 20000;
+            OptimizationSummary summary = search.FindMinimum(x0);
+            Console.WriteLine("  " + summary.Status + " after " + summary.Evals + " evaluations, -log L = " + summary.F);
+            return summary.X;
         }
     }
 }
