@@ -11,7 +11,16 @@ namespace MiviVio
     {
         private const string Usage =
             "usage: brinovia COMMAND name=path ...\n" +
-            "  fit first=PVALUES    fits the p-value distribution";
+            "  fit first=P                                  fits the p-value distribution\n" +
+            "  single first=F assign=A terms=T output=O     one layer of 0/1 data\n" +
+            "  cooperative first=F second=S missSecond=M assign=A terms=T output=O\n" +
+            "  cooperative2 | cooperative2_2 | cooperative3 first=F second=S [third=T3]\n" +
+            "      [missFirst=M1] missSecond=M2 [missThird=M3] assign=A terms=T output=O\n" +
+            "  inhibitory first=F second=INHIBITOR assign=A terms=T output=O\n" +
+            "  cooperativeInhibitory first=F second=S third=T3 missSecond=M assign=A terms=T output=O\n" +
+            "  singleBUB | singleBBUB first=P assign=A terms=T output=O\n" +
+            "  cooperativeBUB first=P1 second=P2 missSecond=M assign=A terms=T output=O\n" +
+            "  evaluation | evaluation cooperative N | evaluation single N";
 
         // Smallest Beta shape the fits may take; the shapes must stay above zero.
         private const double MinimumShape = 1e-3;
@@ -51,6 +60,11 @@ namespace MiviVio
         /// </summary>
         public bool Run(string[] args)
         {
+            if (args.Length > 0 && args[0] == "evaluation")
+            {
+                return evaluation(args);
+            }
+
             Hashtable filenames = new Hashtable();
             for (int i = 1; i < args.Length; i++)
             {
@@ -68,10 +82,118 @@ namespace MiviVio
                 case "fit":
                     fit((string)filenames["first"]);
                     return true;
+                case "single":
+                case "cooperative":
+                case "cooperative2":
+                case "cooperative2_2":
+                case "cooperative3":
+                case "inhibitory":
+                case "cooperativeInhibitory":
+                    runModel(args[0], filenames);
+                    return true;
+                case "singleBUB":
+                case "singleBBUB":
+                case "cooperativeBUB":
+                    runPValueModel(args[0], filenames);
+                    return true;
                 default:
                     Console.WriteLine(Usage);
                     return false;
             }
+        }
+
+        /// <summary>
+        /// evaluation runs the cooperative-inhibitory analysis; evaluation cooperative N and
+        /// evaluation single N run N iterations of those models. The folders are settings.
+        /// </summary>
+        private bool evaluation(string[] args)
+        {
+            if (args.Length == 1)
+            {
+                new Evaluation();
+                return true;
+            }
+            if (args.Length == 3 && args[1] == "cooperative")
+            {
+                new Evaluation(int.Parse(args[2])).iterationCooperativeModel();
+                return true;
+            }
+            if (args.Length == 3 && args[1] == "single")
+            {
+                new Evaluation(int.Parse(args[2])).iterationSingleModel();
+                return true;
+            }
+            Console.WriteLine(Usage);
+            return false;
+        }
+
+        /// <summary>
+        /// Runs a model of 0/1 data on the files that FileHandler2 reads, with Evaluation's
+        /// parameters, into the ranked output file.
+        /// </summary>
+        private void runModel(string command, Hashtable filenames)
+        {
+            FileHandler2 handler = new FileHandler2(filenames);
+            handler.parseFiles();
+            Evaluation evaluation = new Evaluation(0);
+            ParameterSet parameters = evaluation.Parameters;
+            BrinoviaModel model;
+            switch (command)
+            {
+                case "single":
+                    model = new SingleSpeciesModel(handler, parameters);
+                    break;
+                case "cooperative":
+                    model = new CooperativeModel(handler, parameters);
+                    break;
+                case "cooperative2":
+                    model = new CooperativeModel2(handler, parameters);
+                    break;
+                case "cooperative2_2":
+                    model = new CooperativeModel2_2(handler, parameters);
+                    break;
+                case "cooperative3":
+                    model = new CooperativeModel3(handler, parameters);
+                    break;
+                case "inhibitory":
+                    model = new InhibitoryModel(handler, parameters);
+                    break;
+                default:
+                    model = new CooperativeInhibitoryModel(handler, parameters);
+                    break;
+            }
+            evaluation.runModel(model, handler, (string)filenames["output"]);
+        }
+
+        /// <summary>
+        /// Runs a model of p-values with the parameters of the fit it rests on, with Evaluation's
+        /// priors, into the ranked output file. cooperativeBUB reads one p-value file a layer.
+        /// </summary>
+        private void runPValueModel(string command, Hashtable filenames)
+        {
+            bool cooperative = command == "cooperativeBUB";
+            PValues pValues = cooperative
+                ? new PValues((string)filenames["first"], (string)filenames["second"])
+                : new PValues((string)filenames["first"]);
+            FileHandler2 handler = new FileHandler2(filenames);
+            handler.parseFilesCont(pValues, cooperative);
+            Evaluation evaluation = new Evaluation(0);
+            BrinoviaModel model;
+            if (command == "singleBUB")
+            {
+                fitBUBModel_AlphaFirst(pValues);
+                model = new SingleSpeciesModelBUBModel_AlphaFirst(handler, evaluation.Parameters, this);
+            }
+            else if (command == "singleBBUB")
+            {
+                model = new SingleSpeciesModelBBUBModel(handler, evaluation.Parameters, fitBBUBModel(pValues));
+            }
+            else
+            {
+                fitBUBModel(pValues);
+                model = new CooperativeModelBUBModel(handler, evaluation.Parameters, this);
+            }
+            evaluation.runModel(model, handler, (string)filenames["output"]);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using MicrosoftResearch.Infer.Distributions;
 using MicrosoftResearch.Infer.Factors;
 using MicrosoftResearch.Infer.Maths;
 using MicrosoftResearch.Infer.Models;
+using Range = MicrosoftResearch.Infer.Models.Range;
 
 
 namespace brinovia
@@ -13,7 +14,7 @@ namespace brinovia
     /// active, and three data layers report that state with separate error rates; a gene-level
     /// inhibitor flag changes the mRNA and third-layer rates.
     /// </summary>
-    class CooperativeInhibitoryModel
+    class CooperativeInhibitoryModel : BrinoviaModel
     {
 
         private FileHandler2 handler;
@@ -47,7 +48,7 @@ namespace brinovia
             VariableArray<Boolean> omrna = Variable.Observed<bool>((bool[])this.handler.activeGenes["first"], i).Named("omrna");
             VariableArray<Boolean> ometh = Variable.Observed<bool>((bool[])this.handler.activeGenes["second"], i).Named("ometh");
             VariableArray<Boolean> omirna = Variable.Observed<bool>((bool[])this.handler.activeGenes["third"], i).Named("omirna");
-            VariableArray<Boolean> missing = Variable.Observed<bool>((bool[])this.handler.activeGenes["missing"], i).Named("missing");
+            VariableArray<Boolean> missing = Variable.Observed<bool>((bool[])this.handler.activeGenes["missSecond"], i).Named("missing");
 
             // define model prior parameters
             Variable<double> pInit1 = Variable.Observed<double>(parameters.p.Item1).Named("pInit1");

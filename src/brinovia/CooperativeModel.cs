@@ -5,6 +5,7 @@ using MicrosoftResearch.Infer.Maths;
 using MicrosoftResearch.Infer.Models;
 using System;
 using System.Linq;
+using Range = MicrosoftResearch.Infer.Models.Range;
 
 namespace brinovia
 {
@@ -12,7 +13,7 @@ namespace brinovia
     /// Builds an Infer.NET model for two layers in which each gene's product is true only when
     /// every term assigned to it is on, and learns per-layer emission rates.
     /// </summary>
-    class CooperativeModel
+    class CooperativeModel : BrinoviaModel
     {
         // dependencies
         private FileHandler2 handler;

@@ -6,6 +6,7 @@ using MicrosoftResearch.Infer.Models;
 using MicrosoftResearch.Infer.Maths;
 using MicrosoftResearch.Infer.Distributions;
 using MicrosoftResearch.Infer.Factors;
+using Range = MicrosoftResearch.Infer.Models.Range;
 
 namespace brinovia
 {
@@ -13,7 +14,7 @@ namespace brinovia
     /// Generalises the two-layer model to any number of layers. Layer 0 is the reference layer, and
     /// each later layer may be missing per gene.
     /// </summary>
-    class CooperativeModel2
+    class CooperativeModel2 : BrinoviaModel
     {
         // dependencies
         private FileHandler2 handler;

@@ -7,6 +7,7 @@ using MicrosoftResearch.Infer.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Range = MicrosoftResearch.Infer.Models.Range;
 
 namespace brinovia
 {
@@ -14,7 +15,7 @@ namespace brinovia
     /// Bayesian model in which a gene counts as deregulated only if every term it is assigned to is
     /// active; two evidence layers are fitted to noisy per-gene observations.
     /// </summary>
-    class CooperativeModel2_2
+    class CooperativeModel2_2 : BrinoviaModel
     {
         private FileHandler2 handler;
         private ParameterSet parameters;

@@ -8,12 +8,13 @@ namespace brinovia
     using MicrosoftResearch.Infer.Factors;
     using MicrosoftResearch.Infer.Maths;
     using MicrosoftResearch.Infer.Models;
+    using Range = MicrosoftResearch.Infer.Models.Range;
 
     /// <summary>
     /// Variant in which every layer has learned error rates and the observations are Boolean
     /// activity calls rather than continuous values.
     /// </summary>
-    class CooperativeModel3
+    class CooperativeModel3 : BrinoviaModel
     {
         private FileHandler2 handler;
         private ParameterSet parameters;

@@ -8,12 +8,13 @@ namespace brinovia
     using MicrosoftResearch.Infer.Factors;
     using MicrosoftResearch.Infer.Maths;
     using MicrosoftResearch.Infer.Models;
+    using Range = MicrosoftResearch.Infer.Models.Range;
 
     /// <summary>
     /// Bayesian model over terms and genes in which the first layer is scored for every gene and
     /// each further layer only where it is not marked missing.
     /// </summary>
-    class CooperativeModelBUBModel
+    class CooperativeModelBUBModel : BrinoviaModel
     {
         private FileHandler2 handler;
         private ParameterSet parameters;

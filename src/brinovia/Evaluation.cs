@@ -26,9 +26,10 @@ namespace brinovia
         private string inputFilePathass;
 
 
-        private static string path_Cooperative_Inhibitory = "J:/Methylation_Masterarbeit/Methylation/Brinovia/exp5/GO/";
-        private static string path_Cooperative = "D:/Uni/Master/Mastersemester3/Masterarbeit/Data/Data_2014_03_18/sampleKEGG/";
-        private static string path_Single = "J:/Methylation_Masterarbeit/Evaluation_Combined/2014_06_10/";
+        // The input folders are settings (Properties/Settings.cs, brinovia.dll.config).
+        private static string path_Cooperative_Inhibitory { get { return Properties.Settings.Default.path_Cooperative_Inhibitory; } }
+        private static string path_Cooperative { get { return Properties.Settings.Default.path_Cooperative; } }
+        private static string path_Single { get { return Properties.Settings.Default.path_Single; } }
         private string inputFileTerms;
 
         private string path_output;
@@ -95,7 +96,7 @@ namespace brinovia
             filenames["first"] = inputFilePathFirst;
             filenames["second"] = inputFilePathSecond;
             filenames["third"] = inputFilePathThird;
-            filenames["missing"] = inputFilePathMiss;
+            filenames["missSecond"] = inputFilePathMiss;
             filenames["assign"] = inputFilePathass;
             filenames["terms"] = inputFileTerms;
             handler = new FileHandler2(filenames);
@@ -183,14 +184,30 @@ namespace brinovia
 
         private void runSingleModel()
         {
-            SingleSpeciesModel model = new SingleSpeciesModel(handler, parameters);
+            runModel(new SingleSpeciesModel(handler, parameters), handler, path_output);
+        }
+
+        /// <summary>
+        /// The flat priors that initiate sets up, for a model run on its own.
+        /// </summary>
+        internal ParameterSet Parameters
+        {
+            get { return parameters; }
+        }
+
+        /// <summary>
+        /// Runs the model and writes P(false) of each of the handler's terms to path, highest
+        /// first.
+        /// </summary>
+        internal void runModel(BrinoviaModel model, FileHandler2 handler, string path)
+        {
             Bernoulli[] gammy2 = model.Run();
             Dictionary<string, double> modelData_2 = new Dictionary<string, double>();
             for (int i = 0; i < gammy2.GetLength(0); i++)
             {
                 modelData_2.Add(handler.terms[i], gammy2[i].GetProbFalse());
             }
-            printArrayToFile(modelData_2, path_output);
+            printArrayToFile(modelData_2, path);
         }
 
         private void runCooperativeModel()

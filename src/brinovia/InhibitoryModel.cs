@@ -3,13 +3,14 @@ using MicrosoftResearch.Infer;
 using MicrosoftResearch.Infer.Distributions;
 using MicrosoftResearch.Infer.Models;
 using MicrosoftResearch.Infer.Maths;
+using Range = MicrosoftResearch.Infer.Models.Range;
 
 namespace brinovia
 {
     /*
      * Model that incorporates an inhibitory variable
      */
-    class InhibitoryModel
+    class InhibitoryModel : BrinoviaModel
     {
         FileHandler2 handler;
         ParameterSet parameters;

@@ -16,7 +16,7 @@ namespace brinovia
     /// Builds and runs an Infer.NET model that infers which terms are active. The emission
     /// parameters come from a fitted BBUBModelParameters object.
     /// </summary>
-    class SingleSpeciesModelBBUBModel
+    class SingleSpeciesModelBBUBModel : BrinoviaModel
     {
 
         private FileHandler2 handler;

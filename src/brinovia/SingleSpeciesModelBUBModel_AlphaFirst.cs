@@ -16,7 +16,7 @@ namespace brinovia
     /// Builds the same gene-to-term model as SingleSpeciesModelBBUBModel. Here the emission shapes
     /// and W2/W3 are copied from the program when the object is constructed.
     /// </summary>
-    class SingleSpeciesModelBUBModel_AlphaFirst
+    class SingleSpeciesModelBUBModel_AlphaFirst : BrinoviaModel
     {
 
         private double alpha = double.NaN;
