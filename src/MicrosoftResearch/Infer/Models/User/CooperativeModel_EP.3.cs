@@ -20,7 +20,7 @@ namespace MicrosoftResearch.Infer.Models.User
         return;
       Beta alphaFirstPrior = ArrayHelper.MakeUniform<Beta>(Beta.Uniform());
       alphaFirstPrior = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Alpha11, Alpha12);
-      Beta alphaFirst_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      Beta alphaFirst_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaFirst_F = ArrayHelper.SetTo<Beta>(alphaFirst_F, alphaFirstPrior);
       Bernoulli termsPrior_F = default(Bernoulli);
       for (int term = 0; term < NTerms; term++)
@@ -129,13 +129,13 @@ namespace MicrosoftResearch.Infer.Models.User
       }
       // Every gene gets a slot, including genes with missing data. This keeps the replicate
       // indexing the same as the gene index, even though only genes with data write into it.
-      BetaArray alphaSecond_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(AlphaInitialiser));
+      BetaArray alphaSecond_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser));
       Beta[] alphaSecond_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (!Missing[gene])
           {
-              alphaSecond_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaSecond_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
       Beta[] alphaSecond_oprot_F = new Beta[NGenes];
@@ -143,16 +143,16 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (!Missing[gene])
           {
-              alphaSecond_oprot_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaSecond_oprot_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
-      BetaArray alphaFirst_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(AlphaInitialiser));
+      BetaArray alphaFirst_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser));
       Beta[] alphaFirst_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (!Missing[gene])
           {
-              alphaFirst_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaFirst_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
       Beta[] alphaFirst_omrna_F = new Beta[NGenes];
@@ -160,7 +160,7 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (!Missing[gene])
           {
-              alphaFirst_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaFirst_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
       Bernoulli[] presentTrueCase_B = new Bernoulli[NGenes];
@@ -239,13 +239,13 @@ namespace MicrosoftResearch.Infer.Models.User
               betaSecond_gateValue_B[gene] = ArrayHelper.MakeUniform<Beta>(Beta.Uniform());
           }
       }
-      BetaArray betaSecond_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(BetaInitialiser));
+      BetaArray betaSecond_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser));
       Beta[] betaSecond_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (!Missing[gene])
           {
-              betaSecond_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaSecond_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Beta[] betaSecond_oprot_F = new Beta[NGenes];
@@ -253,12 +253,12 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (!Missing[gene])
           {
-              betaSecond_oprot_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaSecond_oprot_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Beta betaFirstPrior = ArrayHelper.MakeUniform<Beta>(Beta.Uniform());
       betaFirstPrior = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Beta11, Beta12);
-      Beta betaFirst_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      Beta betaFirst_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaFirst_F = ArrayHelper.SetTo<Beta>(betaFirst_F, betaFirstPrior);
       Bernoulli presentSelector_use4_B = default(Bernoulli);
       for (int gene = 0; gene < NGenes; gene++)
@@ -387,13 +387,13 @@ namespace MicrosoftResearch.Infer.Models.User
               alphaFirst2_gateValue_B[gene] = ArrayHelper.MakeUniform<Beta>(Beta.Uniform());
           }
       }
-      BetaArray alphaFirst_rep2_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(AlphaInitialiser));
+      BetaArray alphaFirst_rep2_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser));
       Beta[] alphaFirst2_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (Missing[gene])
           {
-              alphaFirst2_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaFirst2_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
       Beta[] alphaFirst2_omrna_F = new Beta[NGenes];
@@ -401,7 +401,7 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (Missing[gene])
           {
-              alphaFirst2_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+              alphaFirst2_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
           }
       }
       Bernoulli[] missingTrueCase_B = new Bernoulli[NGenes];
@@ -436,13 +436,13 @@ namespace MicrosoftResearch.Infer.Models.User
               }
           }
       }
-      BetaArray betaFirst_rep2_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(BetaInitialiser));
+      BetaArray betaFirst_rep2_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser));
       Beta[] betaFirst2_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (Missing[gene])
           {
-              betaFirst2_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaFirst2_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Beta[] betaFirst2_omrna_F = new Beta[NGenes];
@@ -450,7 +450,7 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (Missing[gene])
           {
-              betaFirst2_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaFirst2_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Bernoulli[] missingFalseCase_B = new Bernoulli[NGenes];
@@ -528,13 +528,13 @@ namespace MicrosoftResearch.Infer.Models.User
       // before any backward message exists.
       Beta betaFirst_B_toDef = ReplicateOp_Divide.ToDefInit<Beta>(betaFirst_F);
       Beta betaFirst_F_marginal = ReplicateOp_Divide.MarginalInit<Beta>(betaFirst_F);
-      BetaArray betaFirst_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>(BetaInitialiser));
+      BetaArray betaFirst_rep_F = new BetaArray(NGenes, index => ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser));
       Beta[] betaFirst_gateEnter_F = new Beta[NGenes];
       for (int gene = 0; gene < NGenes; gene++)
       {
           if (!Missing[gene])
           {
-              betaFirst_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaFirst_gateEnter_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Beta[] betaFirst_omrna_F = new Beta[NGenes];
@@ -542,7 +542,7 @@ namespace MicrosoftResearch.Infer.Models.User
       {
           if (!Missing[gene])
           {
-              betaFirst_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+              betaFirst_omrna_F[gene] = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
           }
       }
       Bernoulli[] presentFalseCase_B = new Bernoulli[NGenes];
@@ -1075,15 +1075,15 @@ namespace MicrosoftResearch.Infer.Models.User
       Bernoulli evidence_selector_B = ArrayHelper.MakeUniform<Bernoulli>(evidence_F);
       evidence_selector_B = CasesOp.BAverageConditional(evidence_cases_B);
       evidence_marginal_F = VariableOp.MarginalAverageConditional<Bernoulli>(evidence_selector_B, evidence_F, evidence_marginal_F);
-      alphaFirst_marginal_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      alphaFirst_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       // A final marginal is the prior times the combined backward message. The rates below use
       // their own priors the same way.
       alphaFirst_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaFirst_B_toDef, alphaFirstPrior, alphaFirst_marginal_F);
-      betaFirst_marginal_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      betaFirst_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaFirst_marginal_F = VariableOp.MarginalAverageConditional<Beta>(betaFirst_B_toDef, betaFirstPrior, betaFirst_marginal_F);
-      alphaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      alphaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaSecond_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaSecond_rep_B_toDef, alphaSecondPrior, alphaSecond_marginal_F);
-      betaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      betaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaSecond_marginal_F = VariableOp.MarginalAverageConditional<Beta>(betaSecond_rep_B_toDef, betaSecondPrior, betaSecond_marginal_F);
       terms_marginal_F = new BernoulliArray(NTerms);
       for (int term = 0; term < NTerms; term++)

@@ -57,7 +57,7 @@ namespace MicrosoftResearch.Infer.Models.User {
       Beta inhInitPrior_F = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(InhInit1, InhInit2);
       // MakeCopy supplies storage of the right shape, and SetTo then overwrites it with the prior.
       // The initialiser's own value does not survive.
-      Beta inhInit_def_F = ArrayHelper.MakeCopy<Beta>(InhInitialiser);
+      Beta inhInit_def_F = ArrayHelper.MakeCopy<Beta>((Beta)InhInitialiser);
       inhInit_def_F = ArrayHelper.SetTo<Beta>(inhInit_def_F, inhInitPrior_F);
       Bernoulli hiddenGene_uses_B1 = default(Bernoulli);
       for (int i = 0; i < NGenes; i++) {
@@ -88,7 +88,7 @@ namespace MicrosoftResearch.Infer.Models.User {
         }
       }
       Beta betaGenePrior_F = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Beta11, Beta12);
-      Beta betaGene_def_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      Beta betaGene_def_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaGene_def_F = ArrayHelper.SetTo<Beta>(betaGene_def_F, betaGenePrior_F);
       Bernoulli hiddenGene_uses_B2 = default(Bernoulli);
       for (int i = 0; i < NGenes; i++) {
@@ -154,7 +154,7 @@ namespace MicrosoftResearch.Infer.Models.User {
         }
       }
       Beta alphaGenePrior_F = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Alpha11, Alpha12);
-      Beta alphaGene_def_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      Beta alphaGene_def_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaGene_def_F = ArrayHelper.SetTo<Beta>(alphaGene_def_F, alphaGenePrior_F);
       Bernoulli hiddenGene_uses_B4 = default(Bernoulli);
       for (int i = 0; i < NGenes; i++) {
@@ -222,7 +222,7 @@ namespace MicrosoftResearch.Infer.Models.User {
       Beta alphaGene_uses_B_toDef = ReplicateOp_Divide.ToDefInit<Beta>(alphaGene_def_F);
       Beta alphaGene_rep_marginal = ReplicateOp_Divide.MarginalInit<Beta>(alphaGene_def_F);
       Beta alphaInhPrior_F = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Alpha21, Alpha22);
-      Beta alphaInh_def_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      Beta alphaInh_def_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaInh_def_F = ArrayHelper.SetTo<Beta>(alphaInh_def_F, alphaInhPrior_F);
       Bernoulli hiddenGene_uses_B3 = default(Bernoulli);
       for (int i = 0; i < NGenes; i++) {
@@ -299,7 +299,7 @@ namespace MicrosoftResearch.Infer.Models.User {
         }
       }
       Beta betaInhPrior_F = BetaFromTrueAndFalseCountsOp.SampleAverageConditional(Beta21, Beta22);
-      Beta betaInh_def_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      Beta betaInh_def_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaInh_def_F = ArrayHelper.SetTo<Beta>(betaInh_def_F, betaInhPrior_F);
       Bernoulli hiddenGene_uses_B5 = default(Bernoulli);
       for (int i = 0; i < NGenes; i++) {
@@ -809,16 +809,16 @@ namespace MicrosoftResearch.Infer.Models.User {
       pInit_marginal_F = VariableOp.MarginalAverageConditional<Beta>(pInit_rep_B_toDef, pInit_F, pInit_marginal_F);
       // The initialiser only supplies storage. Its value is replaced by the prior combined with
       // all replicate messages.
-      inhInit_marginal_F = ArrayHelper.MakeCopy<Beta>(InhInitialiser);
+      inhInit_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)InhInitialiser);
       // This reads inhInitPrior_F, which holds the same value that inhInit_def_F was set to at 53.
       inhInit_marginal_F = VariableOp.MarginalAverageConditional<Beta>(inhInit_uses_B_toDef, inhInitPrior_F, inhInit_marginal_F);
-      alphaGene_marginal_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      alphaGene_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaGene_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaGene_uses_B_toDef, alphaGenePrior_F, alphaGene_marginal_F);
-      betaGene_marginal_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      betaGene_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaGene_marginal_F = VariableOp.MarginalAverageConditional<Beta>(betaGene_uses_B_toDef, betaGenePrior_F, betaGene_marginal_F);
-      alphaInh_marginal_F = ArrayHelper.MakeCopy<Beta>(AlphaInitialiser);
+      alphaInh_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaInh_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaInh_uses_B_toDef, alphaInhPrior_F, alphaInh_marginal_F);
-      betaInh_marginal_F = ArrayHelper.MakeCopy<Beta>(BetaInitialiser);
+      betaInh_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaInh_marginal_F = VariableOp.MarginalAverageConditional<Beta>(betaInh_uses_B_toDef, betaInhPrior_F, betaInh_marginal_F);
       terms_marginal_F = new DistributionStructArray<Bernoulli, bool>(NTerms);
       for (int t = 0; t < NTerms; t++) {
