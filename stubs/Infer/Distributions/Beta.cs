@@ -104,6 +104,40 @@ namespace MicrosoftResearch.Infer.Distributions
         }
 
         /// <summary>
+        /// The message that turns <paramref name="context"/> into the Beta with the given mean and
+        /// second moment, i.e. that Beta divided by the context. The functions the operators
+        /// approximate this way are bounded on [0, 1], so neither exponent of the message
+        /// (count - 1) may be negative: one that would be is set to 0 and the other refitted to
+        /// keep the mean. Products of such messages never fall below their prior, so marginals
+        /// built from them stay proper however many there are.
+        /// </summary>
+        internal static Beta MessageFromMoments(double mean, double secondMoment, Beta context)
+        {
+            Beta posterior = FromMeanAndVariance(mean, secondMoment - mean * mean);
+            if (posterior.isPointMass || !(mean > 0 && mean < 1))
+            {
+                return PointMass(mean);
+            }
+            double a = context.TrueCount;
+            double b = context.FalseCount;
+            double trueExponent = posterior.TrueCount - a;
+            double falseExponent = posterior.FalseCount - b;
+            if (trueExponent < 0)
+            {
+                // Beta(a, b + f) has the mean when f = a / mean - a - b.
+                trueExponent = 0;
+                falseExponent = Math.Max(a / mean - a - b, 0);
+            }
+            else if (falseExponent < 0)
+            {
+                // Beta(a + t, b) has the mean when t = b mean / (1 - mean) - a.
+                falseExponent = 0;
+                trueExponent = Math.Max(b * mean / (1 - mean) - a, 0);
+            }
+            return new Beta(trueExponent + 1, falseExponent + 1);
+        }
+
+        /// <summary>
         /// This Beta with any count below <see cref="MinCount"/> raised to it, so that an improper
         /// message can serve as the context of an operator or as a marginal with a finite mean.
         /// </summary>

@@ -1,7 +1,6 @@
 // Stand-in for Infer.NET 2.x (not served by any registry), written from this project's calls.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace MicrosoftResearch.Infer.Distributions

@@ -7,7 +7,7 @@ using System.Linq;
 namespace MicrosoftResearch.Infer.Distributions
 {
     /// <summary>
-    /// A fixed-length array of independent distributions of a struct type (such as Bernoulli or
+    /// An array of independent distributions of a struct type (such as Bernoulli or
     /// Beta), itself a distribution over arrays of <typeparamref name="TDomain"/>.
     /// </summary>
     public class DistributionStructArray<T, TDomain> : Collection<T>, IDistribution<TDomain[]>, IMessage<DistributionStructArray<T, TDomain>>
@@ -15,13 +15,13 @@ namespace MicrosoftResearch.Infer.Distributions
     {
         /// <summary>An array of <paramref name="length"/> default elements.</summary>
         public DistributionStructArray(int length)
-            : base(new T[length])
+            : base(new List<T>(new T[length]))
         {
         }
 
         /// <summary>An array whose element i is <paramref name="init"/>(i).</summary>
         public DistributionStructArray(int length, Func<int, T> init)
-            : base(Enumerable.Range(0, length).Select(init).ToArray())
+            : base(Enumerable.Range(0, length).Select(init).ToList())
         {
         }
 
@@ -48,7 +48,7 @@ namespace MicrosoftResearch.Infer.Distributions
     }
 
     /// <summary>
-    /// A fixed-length array of independent distributions of a reference type (such as a
+    /// An array of independent distributions of a reference type (such as a
     /// DistributionStructArray), itself a distribution over arrays of <typeparamref name="TDomain"/>.
     /// </summary>
     public class DistributionRefArray<T, TDomain> : Collection<T>, IDistribution<TDomain[]>, IMessage<DistributionRefArray<T, TDomain>>
@@ -56,13 +56,13 @@ namespace MicrosoftResearch.Infer.Distributions
     {
         /// <summary>An array of <paramref name="length"/> null elements, to be filled by the caller.</summary>
         public DistributionRefArray(int length)
-            : base(new T[length])
+            : base(new List<T>(new T[length]))
         {
         }
 
         /// <summary>An array whose element i is <paramref name="init"/>(i).</summary>
         public DistributionRefArray(int length, Func<int, T> init)
-            : base(Enumerable.Range(0, length).Select(init).ToArray())
+            : base(Enumerable.Range(0, length).Select(init).ToList())
         {
         }
 

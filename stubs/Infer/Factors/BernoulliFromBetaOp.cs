@@ -25,8 +25,9 @@ namespace MicrosoftResearch.Infer.Factors
         /// The message to the probability from an uncertain sample. With q = P(sample true), the
         /// factor averaged over the sample is q x + (1 - q)(1 - x); times the probability's message
         /// Beta(a,b) that is a mixture of Beta(a+1,b) and Beta(a,b+1), which is projected onto a
-        /// Beta by matching mean and variance and then divided by Beta(a,b). A point-mass
-        /// probability message is replaced by a uniform one for this projection.
+        /// Beta by matching mean and variance and then divided by Beta(a,b) (with no negative
+        /// exponent, see Beta.MessageFromMoments). A point-mass probability message is replaced
+        /// by a uniform one for this projection.
         /// </summary>
         public static Beta ProbTrueAverageConditional(Bernoulli sample, Beta probTrue)
         {
@@ -49,8 +50,7 @@ namespace MicrosoftResearch.Infer.Factors
             double wFalse = 1 - wTrue;
             double mean = (wTrue * (a + 1) + wFalse * a) / (n + 1);
             double second = (wTrue * (a + 1) * (a + 2) + wFalse * a * (a + 1)) / ((n + 1) * (n + 2));
-            Beta posterior = Beta.FromMeanAndVariance(mean, second - mean * mean);
-            return new Beta(posterior.TrueCount - a + 1, posterior.FalseCount - b + 1);
+            return Beta.MessageFromMoments(mean, second, context);
         }
 
         /// <summary>

@@ -91,7 +91,7 @@ namespace MicrosoftResearch.Infer.Factors
             {
                 return Beta.Uniform();
             }
-            return Msg.Ratio(Beta.FromMeanAndVariance(mean, second - mean * mean), context);
+            return Beta.MessageFromMoments(mean, second, context);
         }
 
         private static Bernoulli ToBernoulli(Func<int, Bernoulli> partial, double[] weights, Bernoulli value, Func<int, int> slotOf)
