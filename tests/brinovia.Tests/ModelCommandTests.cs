@@ -23,24 +23,32 @@ namespace brinovia.Tests
             string dir = Directory.CreateTempSubdirectory().FullName;
             Random random = new Random(3);
             int[][] assign = Enumerable.Range(0, 30).Select(g => new[] { g < 8 ? 0 : g < 16 ? 1 : g < 23 ? 2 : 3 }).ToArray();
+            assign[6] = assign[7] = new[] { 0, 1 };
+            assign[14] = new[] { 1, 0 };
             assign[20] = new[] { 2, 3 };
+            assign[22] = new[] { 2, 0 };
             assign[27] = new[] { 3, 2 };
-            double[] rate = { 0.9, 0.1, 0.5, 0.5 };
+            double[] rate = { 0.9, 0.1, 0.2, 0.2 };
             Action<string, Func<int[], string>> write = (name, gene) => File.WriteAllLines(Path.Combine(dir, name + ".txt"), assign.Select(gene));
             foreach (string layer in new[] { "first", "second", "third" })
             {
-                write(layer, terms => random.NextDouble() < terms.Min(t => rate[t]) ? "1" : "0");
+                write(layer, terms => random.NextDouble() < terms.Max(t => rate[t]) ? "1" : "0");
             }
             foreach (string missing in new[] { "missFirst", "missSecond", "missThird" })
             {
                 write(missing, terms => random.NextDouble() < 0.1 ? "1" : "0");
             }
             write("inhibitor", terms => "0");
+            write("assign", terms => string.Join(",", terms));
+            // The p-value files add 200 genes of no term, uniform or near 1, for the fits.
+            assign = assign.Concat(Enumerable.Repeat(new int[0], 200)).ToArray();
             foreach (string layer in new[] { "p1", "p2" })
             {
-                write(layer, terms => (terms.Contains(0) ? random.NextDouble() * 0.02 : random.NextDouble()).ToString(CultureInfo.InvariantCulture));
+                write(layer, terms => (terms.Contains(0) ? random.NextDouble() * 0.02
+                    : terms.Length > 0 || random.NextDouble() < 0.6 ? random.NextDouble() : Math.Pow(random.NextDouble(), 0.25)).ToString(CultureInfo.InvariantCulture));
             }
-            write("assign", terms => string.Join(",", terms));
+            write("passign", terms => string.Join(",", terms));
+            write("missPValues", terms => random.NextDouble() < 0.1 ? "1" : "0");
             File.WriteAllLines(Path.Combine(dir, "terms.txt"), new[] { "termA", "termB", "termC", "termD" });
             return dir;
         }
@@ -73,9 +81,9 @@ namespace brinovia.Tests
         [InlineData("cooperative3", "first second third missFirst missSecond missThird")]
         [InlineData("inhibitory", "first second=inhibitor")]
         [InlineData("cooperativeInhibitory", "first second third missSecond")]
-        [InlineData("singleBUB", "first=p1")]
-        [InlineData("singleBBUB", "first=p1")]
-        [InlineData("cooperativeBUB", "first=p1 second=p2 missSecond")]
+        [InlineData("singleBUB", "first=p1 assign=passign")]
+        [InlineData("singleBBUB", "first=p1 assign=passign")]
+        [InlineData("cooperativeBUB", "first=p1 second=p2 missSecond=missPValues assign=passign")]
         public void CommandRanksTheTermOfTheGenesOnAboveTheTermOfTheGenesOff(string command, string files)
         {
             string[] ranked = run(command, files);
