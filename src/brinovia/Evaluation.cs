@@ -155,10 +155,17 @@ namespace brinovia
                 filenames.Add(1, inputFilePathFirst);
                 filenames.Add(2, inputFilePathSecond);
                 filenames.Add(3, inputFilePathThird);
+                filenames.Add(4, path_Cooperative + "assignmentMatrix.txt");
+                filenames.Add(5, path_Cooperative + "goids.txt");
                 // The second argument selects the other parsing mode of FileHandler2, which the
                 // int-keyed tables are built for.
                 handler = new FileHandler2(filenames, true);
                 handler.parseFiles();
+                // These runs have no missing-flags files: nothing is missing in any later layer.
+                for (int l = 1; l < handler.active_genes.Count; l++)
+                {
+                    handler.missing_genes.Add(new bool[handler.nGenes]);
+                }
                 path_output = path_Cooperative + "Output/output_" + i + ".txt";
                 runCooperativeModel();
             }

@@ -134,6 +134,20 @@ namespace brinovia.Tests
         }
 
         [Fact]
+        public void EvaluationRunsTheCooperativeModelOnEachFileOfTheSettingsFolderWithNothingMissing()
+        {
+            string dir = evaluationFolder("path_Cooperative", "Output", "first", "Layer1/layer1_1.txt", "second", "Layer2/layer2_1.txt",
+                "third", "Layer3/layer3_1.txt", "assign", "assignmentMatrix.txt", "terms", "goids.txt");
+
+            Assert.True(new Program().Run(new[] { "evaluation", "cooperative", "1" }));
+
+            // One P(false) a line, in the order of goids.txt: termA's is the highest.
+            double[] values = File.ReadAllLines(dir + "Output/output_1.txt").Select(line => double.Parse(line, CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(4, values.Length);
+            Assert.Equal(values.Max(), values[0]);
+        }
+
+        [Fact]
         public void MissingTermsFileStopsWithTheCodesOwnMessage()
         {
             Exception error = Assert.Throws<Exception>(() => new Program().Run(new[] { "singleBUB", "first=" + writeDataSet() + "/p1.txt", "terms=/no/terms.txt" }));
