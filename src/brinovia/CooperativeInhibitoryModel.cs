@@ -110,15 +110,12 @@ namespace brinovia
                         // The second layer is conditioned only when the gene is not missing; a
                         // missing gene leaves it unlinked to the hidden state.
                         ometh[i].SetTo(Variable.Bernoulli(alphaSecond));
-                        omrna[i].SetTo(Variable.Bernoulli(alphaFirst));
                     }
                     using (Variable.If(missing[i]))
                     {
                         // missing => no changes
-                        omrna[i].SetTo(Variable.Bernoulli(alphaFirst));
                     }
-                    // The inhibitor branch sits beside the missing branches, so omrna receives
-                    // factors from both and is conditioned twice per gene.
+                    // omrna is conditioned once per gene, in the inhibitor branches below.
                     using (Variable.If(hiddenInh[i]))
                     {
                         omrna[i].SetTo(Variable.Bernoulli(betaFirst));
@@ -135,11 +132,10 @@ namespace brinovia
                     using (Variable.IfNot(missing[i]))
                     {
                         ometh[i].SetTo(Variable.Bernoulli(betaSecond));
-                        omrna[i].SetTo(Variable.Bernoulli(betaFirst));
                     }
                     using (Variable.If(missing[i]))
                     {
-                        omrna[i].SetTo(Variable.Bernoulli(betaFirst));
+                        // missing => no changes
                     }
                     // For an active gene an inhibitor swaps the mRNA rate to alphaFirst, so mRNA
                     // then behaves as for an inactive gene.

@@ -90,38 +90,29 @@ namespace brinovia
 
             using (Variable.ForEach(t))
             {
-                // Starts at 1 because layer 0 is tied in below for every other layer. With three
-                // layers, layer 0's observation is set twice per gene, once from each of layers 1
-                // and 2.
+                // The reference layer has no missing mask and is tied to products once per gene.
+                using (Variable.IfNot(products[t]))
+                {
+                    layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].alpha_distribution));
+                }
+                using (Variable.If(products[t]))
+                {
+                    layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].beta_distribution));
+                }
+                // Starts at 1 because layer 0 is tied in above.
                 for (int i = 1; i < layers.Count; i++)
                 {
                     // Every layer from 1 upward reads missing[t], so each of them needs a mask.
-                    // With only one layer the loop does nothing, and no observation is tied to
-                    // product.
+                    // When layer i is missing for a gene, it adds no evidence.
                     using (Variable.IfNot(layers[i].missing[t]))
                     {
                         using (Variable.IfNot(products[t]))
                         {
                             layers[i].observed[t].SetTo(Variable.Bernoulli(layers[i].alpha_distribution));
-                            layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].alpha_distribution));
                         }
                         using (Variable.If(products[t]))
                         {
                             layers[i].observed[t].SetTo(Variable.Bernoulli(layers[i].beta_distribution));
-                            layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].beta_distribution));
-                        }
-                    }
-                    // When layer i is missing for a gene, only the reference layer's observation
-                    // depends on product.
-                    using (Variable.If(layers[i].missing[t]))
-                    {
-                        using (Variable.IfNot(products[t]))
-                        {
-                            layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].alpha_distribution));
-                        }
-                        using (Variable.If(products[t]))
-                        {
-                            layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].beta_distribution));
                         }
                     }
                 }

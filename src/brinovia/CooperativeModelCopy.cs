@@ -115,8 +115,23 @@ namespace brinovia
 
             using (Variable.ForEach(genes))
             {
-                // Starts at 1 because layer 0 has no missing flags; its observation is set again
-                // inside every branch so that it is scored whichever way the missing flag falls.
+                // Layer 0 has no missing flags, so its observation is scored once for every gene.
+                using (Variable.IfNot(h_prots[genes]))
+                {
+                    layers[0].observed[genes].SetTo(Variable.Beta(1.0, beta[0]));
+                }
+                using (Variable.If(h_prots[genes]))
+                {
+                    using (Variable.If(h_inacts[genes]))
+                    {
+                        layers[0].observed[genes].SetTo(Variable.Beta(alpha[0], 1.0));
+                    }
+                    using (Variable.IfNot(h_inacts[genes]))
+                    {
+                        layers[0].observed[genes].SetTo(Variable.Beta(1.0, 1.0));
+                    }
+                }
+                // Starts at 1 because layer 0 is scored above.
                 for (int i = 1; i < layers.Count; i++)
                 {
                     using (Variable.IfNot(layers[i].missing[genes]))
@@ -127,43 +142,21 @@ namespace brinovia
                             // Beta(1, beta) piles mass near zero when beta is above 1, so small
                             // observed values favour a gene that is not hit.
                             layers[i].observed[genes].SetTo(Variable.Beta(1.0, beta[i]));
-                            layers[0].observed[genes].SetTo(Variable.Beta(1.0, beta[0]));
                         }
                         using (Variable.If(h_prots[genes]))
                         {
                             using (Variable.If(h_inacts[genes]))
                             {
                                 layers[i].observed[genes].SetTo(Variable.Beta(alpha[i], 1.0));
-                                layers[0].observed[genes].SetTo(Variable.Beta(alpha[0], 1.0));
                             }
                             using (Variable.IfNot(h_inacts[genes]))
                             {
                                 // Beta(1,1) is uniform, so the observations carry no evidence for
                                 // a hit gene that is not inactive.
                                 layers[i].observed[genes].SetTo(Variable.Beta(1.0, 1.0));
-                                layers[0].observed[genes].SetTo(Variable.Beta(1.0, 1.0));
                             }
                         }
                         
-                        
-                    }
-                    using (Variable.If(layers[i].missing[genes]))
-                    {
-                        using (Variable.IfNot(h_prots[genes]))
-                        {
-                            layers[0].observed[genes].SetTo(Variable.Beta(1.0, beta[0]));
-                        }
-                        using (Variable.If(h_prots[genes]))
-                        {
-                            using (Variable.If(h_inacts[genes]))
-                            {
-                                layers[0].observed[genes].SetTo(Variable.Beta(alpha[0], 1.0));
-                            }
-                            using (Variable.IfNot(h_inacts[genes]))
-                            {
-                                layers[0].observed[genes].SetTo(Variable.Beta(1.0, 1.0));
-                            }
-                        }
                         
                     }
                 }

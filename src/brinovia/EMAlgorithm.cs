@@ -70,8 +70,8 @@ namespace brinovia
             double[] gammas = em.CalculateGammas();
             em.UpdateEta0(gammas);
             // The loop stops once the previous lambda lies strictly inside (lambda - threshold,
-            // lambda + threshold); it has no iteration cap.
-            while (!(lambda > (em.lambda - threshold) && lambda < (em.lambda + threshold)))
+            // lambda + threshold), or once lambda is NaN; it has no iteration cap.
+            while (Math.Abs(lambda - em.lambda) >= threshold)
             {
                 lambda = em.lambda;
                 em.NewtonsMethod(threshold);

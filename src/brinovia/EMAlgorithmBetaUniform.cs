@@ -94,14 +94,13 @@ namespace brinovia
         }
 
         /// <summary>
-        /// Returns x!, so GammaFunction(n) equals Gamma(n+1); the int product overflows from x = 13
-        /// onwards.
+        /// Returns x!, so GammaFunction(n) equals Gamma(n+1).
         /// </summary>
         private double GammaFunction(int x)
         {
             if (x == 0) { return 1; }
             int i = 1;
-            int erg = 1;
+            double erg = 1;
             while (i <= x)
             {
                 erg *= i;
@@ -116,8 +115,9 @@ namespace brinovia
             for (int i = 0; i < pValues.Length; i++)
             {
                 // beta is cast to int here, so a fractional beta is truncated before the
-                // factorials are taken.
-                f += Math.Log(eta0 + (1 - eta0) * (GammaFunction((int)(alpha + beta)) / (GammaFunction(alpha) + GammaFunction((int)beta))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1));
+                // factorials of 1 / B(alpha, beta) = (alpha+beta-1)! / ((alpha-1)! * (beta-1)!)
+                // are taken.
+                f += Math.Log(eta0 + (1 - eta0) * (GammaFunction((int)(alpha + beta - 1)) / (GammaFunction(alpha - 1) * GammaFunction((int)beta - 1))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1));
             }
             return f;
         }
@@ -127,7 +127,7 @@ namespace brinovia
             double f = 0;
             for (int i = 0; i < pValues.Length; i++)
             {
-                f += Math.Log(eta0 + (1 - eta0) * (GammaFunction((int)(alpha + beta)) / (GammaFunction(alpha) + GammaFunction((int)beta))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1));
+                f += Math.Log(eta0 + (1 - eta0) * (GammaFunction((int)(alpha + beta - 1)) / (GammaFunction(alpha - 1) * GammaFunction((int)beta - 1))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1));
             }
             return f;
         }
@@ -139,13 +139,13 @@ namespace brinovia
             double llikM1 = LogLikelihood(2);
             double llikM2 = LogLikelihood(3);
             int i = 4;
-            int beta_tM1 = 1;
+            int beta_tM1 = 2;
             while (llikM2 > llikM1)
             {
                 llikM1 = llikM2;
                 llikM2 = LogLikelihood(i);
-                // The value kept is i - 1, the beta of the last likelihood that was computed; if
-                // beta 3 is already no better than 2, beta becomes 1.
+                // The value kept is i - 1, the beta of llikM1, the best likelihood so far; if
+                // beta 3 is already no better than 2, beta stays 2.
                 beta_tM1 = i - 1;
                 i++;
             }
@@ -157,9 +157,9 @@ namespace brinovia
             double[] gammas = new double[pValues.Length];
             for (int i = 0; i < pValues.Length; i++)
             {
-                // This membership uses (alpha+beta-1)! / (alpha! * beta!), which is a different
-                // normaliser from the one in LogLikelihood.
-                gammas[i] = (eta0) / ((1 - eta0) * ((GammaFunction((int)(alpha + beta - 1)) / (GammaFunction(alpha) * GammaFunction(beta))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1)) + eta0);
+                // This membership uses the normaliser of LogLikelihood, (alpha+beta-1)! /
+                // ((alpha-1)! * (beta-1)!).
+                gammas[i] = (eta0) / ((1 - eta0) * ((GammaFunction((int)(alpha + beta - 1)) / (GammaFunction(alpha - 1) * GammaFunction(beta - 1))) * Math.Pow(pValues[i], alpha - 1) * Math.Pow(1 - pValues[i], beta - 1)) + eta0);
             }
             return gammas;
         }

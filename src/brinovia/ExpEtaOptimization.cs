@@ -78,9 +78,8 @@ namespace brinovia
             ExpEtaOptimization expEta = new ExpEtaOptimization(pValues, lambdaIni);
             double LambdaM1 = 0;
             int count = 0;
-            // The loop continues only while lambda increases by more than threshold; any decrease
-            // ends it after that step.
-            while (expEta.lambda - LambdaM1 > threshold && count < maxIteration)
+            // The loop continues while lambda moves, up or down, by more than threshold.
+            while (Math.Abs(expEta.lambda - LambdaM1) > threshold && count < maxIteration)
             {//OR until lambda does not change any more
                 //"While (x_t > threshold) { x_t+1 = x_t  - NA^-1 * N(x_t) }"
                 //N_lambda = DLikelihood

@@ -100,13 +100,13 @@ namespace brinovia
 
         /// <summary>
         /// The first file is required and its entry count sets nGenes. The second and missing files
-        /// are read only when their paths are non-empty, and the assignment file must have no more
-        /// lines than the first file has entries.
+        /// are read only when their paths are neither null nor empty, and the assignment file must
+        /// have no more lines than the first file has entries.
         /// </summary>
         public void parseFiles()
         {
             // missing 
-            if (inputFilePathmiss != "")
+            if (inputFilePathmiss != "" && inputFilePathmiss != null)
             {
                 string text = System.IO.File.ReadAllText(inputFilePathmiss);
                 String[] metaData = text.Split(new char[] { ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -114,6 +114,7 @@ namespace brinovia
                 // Any token parsed as an integer greater than zero becomes true. A token that is
                 // not an integer makes int.Parse throw.
                 for (int i = 0; i < metaData.Length; i++) result_bool[i] = int.Parse(metaData[i]) > 0;
+                missing = result_bool;
             }
 
             // first
@@ -126,7 +127,7 @@ namespace brinovia
             activeGenes.Add("first", result_bool2);
 
             // second
-            if (inputFilePathSecond != "")
+            if (inputFilePathSecond != "" && inputFilePathSecond != null)
             {
                 string text3 = System.IO.File.ReadAllText(inputFilePathSecond);
                 String[] metaData3 = text3.Split(new char[] { ' ', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);

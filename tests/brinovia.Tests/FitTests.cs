@@ -53,6 +53,41 @@ namespace brinovia.Tests
             Assert.Equal("file: /no/such/pvalues.txt does not exist.", error.ToString().Trim());
         }
 
+        /// <summary>
+        /// n p-values, every other one uniform, the others drawn from the alternative.
+        /// </summary>
+        private static double[] halfUniform(int n, Func<Random, double> alternative)
+        {
+            Random random = new Random(5);
+            return Enumerable.Range(0, n).Select(i => i % 2 == 0 ? random.NextDouble() : alternative(random)).ToArray();
+        }
+
+        [Fact]
+        public void EMFitsFindTheAlternativeAndTheUniformShare()
+        {
+            // Beta(1, 20) needs factorials past 12!; Beta(1, 2) is the first beta the search tries.
+            EMAlgorithmBetaUniform beta20 = EMAlgorithmBetaUniform.Run(halfUniform(1000, r => 1 - Math.Pow(r.NextDouble(), 1.0 / 20)), 0.5, 1, 2, 0.001);
+            Assert.InRange(beta20.Beta, 17, 23);
+            Assert.InRange(beta20.Eta0, 0.45, 0.55);
+            EMAlgorithmBetaUniform beta2 = EMAlgorithmBetaUniform.Run(halfUniform(1000, r => 1 - Math.Sqrt(r.NextDouble())), 0.5, 1, 2, 0.001);
+            Assert.Equal(2, beta2.Beta);
+            Assert.InRange(beta2.Eta0, 0.45, 0.55);
+
+            // Newton steps that lower lambda, from a start above the optimum, go on to it.
+            double[] exponential = halfUniform(500, r => -Math.Log(1 - r.NextDouble()) / 20).Where(p => p < 1).ToArray();
+            Assert.Equal(ExpEtaOptimization.OptimizeLikelihood(exponential, 1, 100, 1e-6).Lambda,
+                ExpEtaOptimization.OptimizeLikelihood(exponential, 30, 100, 1e-6).Lambda, 3);
+        }
+
+        [Fact]
+        public void EmptyPValueFileEndsTheExponentialEM()
+        {
+            string path = Path.GetTempFileName();
+
+            // Lambda becomes 0 / 0 there; the EM loop must still end.
+            Assert.True(System.Threading.Tasks.Task.Run(() => new Continuous(path, 0.5).Run()).Wait(TimeSpan.FromSeconds(30)));
+        }
+
         [Fact]
         public void PValuesAreReadAcrossAnyWhitespaceWithAPointAsDecimalSeparator()
         {

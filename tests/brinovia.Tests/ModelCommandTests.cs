@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MicrosoftResearch.Infer.Maths;
 using MiviVio;
 using Xunit;
@@ -90,6 +91,31 @@ namespace brinovia.Tests
 
             Assert.Equal(4, ranked.Length);
             Assert.Equal("termA", ranked[0]);
+        }
+
+        [Theory]
+        [InlineData("cooperative2", "first")]
+        [InlineData("cooperative2", "first second third missSecond=inhibitor missThird=inhibitor")]
+        [InlineData("cooperativeInhibitory", "first second third=inhibitor missSecond=inhibitor")]
+        public void FirstLayerRatesCountEachGeneOnce(string command, string files)
+        {
+            StringWriter printed = new StringWriter();
+            TextWriter old = Console.Out;
+            Console.SetOut(printed);
+            try
+            {
+                run(command, files);
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+
+            // The printed rate pair of the first layer: 30 genes on flat priors give about 34
+            // counts; a layer scored twice a gene gives about 64, one never scored 4.
+            double counts = Regex.Matches(printed.ToString(), @"F[NP] \((1|I)\)=Beta\(([\d.]+),([\d.]+)\)")
+                .Sum(m => double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) + double.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture));
+            Assert.InRange(counts, 25, 40);
         }
 
         /// <summary>
