@@ -34,13 +34,26 @@ namespace brinovia.Tests
             CheckTermsAndRates(run, "alphaFirst", "betaFirst", "pInit", "hprot");
         }
 
+        private static CooperativeModel_EP RunCooperativeModel() => (CooperativeModel_EP)Run(new CooperativeModel_EP(), ("pInit", 0.9),
+            ("omrna", On), ("oprot", On), ("missing", Missing), ("alpha21", 5.0), ("alpha22", 1.0), ("beta21", 1.0), ("beta22", 5.0),
+            ("alphaInitialiser", Beta.PointMass(0.9)), ("betaInitialiser", Beta.PointMass(0.1)));
+
         [Fact]
         public void CooperativeModelSeparatesTermsOfOnAndOffGenes()
         {
-            Func<IGeneratedAlgorithm> run = () => Run(new CooperativeModel_EP(), ("pInit", 0.9),
-                ("omrna", On), ("oprot", On), ("missing", Missing), ("alpha21", 5.0), ("alpha22", 1.0), ("beta21", 1.0), ("beta22", 5.0),
-                ("alphaInitialiser", Beta.PointMass(0.9)), ("betaInitialiser", Beta.PointMass(0.1)));
-            CheckTermsAndRates(run, "alphaFirst", "betaFirst", "alphaSecond", "betaSecond", "hprot", "evidence");
+            CheckTermsAndRates(RunCooperativeModel, "alphaFirst", "betaFirst", "alphaSecond", "betaSecond", "hprot", "evidence");
+        }
+
+        [Fact]
+        public void CooperativeModelSecondLayerRatesTakeTheLastSweepsMessages()
+        {
+            CooperativeModel_EP algorithm = RunCooperativeModel();
+            algorithm.Execute(1);
+
+            // The Beta(5, 1) prior times each gene's message as that one sweep left it.
+            Beta marginal = algorithm.Marginal<Beta>("alphaSecond");
+            Assert.Equal(5 + algorithm.alphaSecond_rep_B.Sum(m => m.TrueCount - 1), marginal.TrueCount, 10);
+            Assert.Equal(1 + algorithm.alphaSecond_rep_B.Sum(m => m.FalseCount - 1), marginal.FalseCount, 10);
         }
 
         [Fact]

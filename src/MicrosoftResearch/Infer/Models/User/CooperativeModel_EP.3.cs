@@ -1081,6 +1081,10 @@ namespace MicrosoftResearch.Infer.Models.User
       alphaFirst_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaFirst_B_toDef, alphaFirstPrior, alphaFirst_marginal_F);
       betaFirst_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
       betaFirst_marginal_F = VariableOp.MarginalAverageConditional<Beta>(betaFirst_B_toDef, betaFirstPrior, betaFirst_marginal_F);
+      // The second-level rates' combined backward messages were built at the start of the last
+      // sweep; they are rebuilt here so that the marginals take that sweep's per-gene messages.
+      alphaSecond_rep_B_toDef = ReplicateOp_Divide.ToDef<Beta>(alphaSecond_rep_B, alphaSecond_rep_B_toDef);
+      betaSecond_rep_B_toDef = ReplicateOp_Divide.ToDef<Beta>(betaSecond_rep_B, betaSecond_rep_B_toDef);
       alphaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)AlphaInitialiser);
       alphaSecond_marginal_F = VariableOp.MarginalAverageConditional<Beta>(alphaSecond_rep_B_toDef, alphaSecondPrior, alphaSecond_marginal_F);
       betaSecond_marginal_F = ArrayHelper.MakeCopy<Beta>((Beta)BetaInitialiser);
