@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using MiviVio;
 using Xunit;
 
@@ -80,12 +81,13 @@ namespace brinovia.Tests
         }
 
         [Fact]
-        public void EmptyPValueFileEndsTheExponentialEM()
+        public async Task EmptyPValueFileEndsTheExponentialEM()
         {
             string path = Path.GetTempFileName();
 
             // Lambda becomes 0 / 0 there; the EM loop must still end.
-            Assert.True(System.Threading.Tasks.Task.Run(() => new Continuous(path, 0.5).Run()).Wait(TimeSpan.FromSeconds(30)));
+            Task run = Task.Run(() => new Continuous(path, 0.5).Run());
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(30))));
         }
 
         [Fact]
