@@ -157,11 +157,10 @@ namespace brinovia
             assign.ObservedValue = this.handler.assign;
             assJagged.ObservedValue = this.handler.ass_jagged;
 
-            Bernoulli[] postTerms = new Bernoulli[(int)nTerms.ObservedValue];
-            Gaussian[] bernTest = new Gaussian[(int)nTerms.ObservedValue];
+            Bernoulli[] postTerms = new Bernoulli[nTerms.ObservedValue];
             // postTerms holds random point masses drawn with probability 0.6 and is not returned;
             // termPost replaces it.
-            for (int term = 0; term < (int)nTerms.ObservedValue; term++)
+            for (int term = 0; term < nTerms.ObservedValue; term++)
             {
                 int est = Rand.Binomial(1, 0.6);
                 postTerms[term] = Bernoulli.PointMass(est == 1);
@@ -182,32 +181,32 @@ namespace brinovia
             betaInitialiser.ObservedValue = Beta.PointMass(0.3);
             inhInitialiser.ObservedValue = Beta.PointMass(0.1);
 
-            InferenceEngine ieIter2 = new InferenceEngine();
-            ieIter2.NumberOfIterations = parameters.iterations;
+            InferenceEngine engine = new InferenceEngine();
+            engine.NumberOfIterations = parameters.iterations;
             // Serial schedules and priority to IsPositiveOp steer the message-passing compiler.
-            ieIter2.Compiler.GivePriorityTo(typeof(IsPositiveOp));
-            ieIter2.Compiler.UseSerialSchedules = true;
+            engine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
+            engine.Compiler.UseSerialSchedules = true;
             // A model name gives the generated inference code a fixed name.
-            ieIter2.ModelName = "CooperativeInhibitoryModel"; // circumbvent file name unspecified
+            engine.ModelName = "CooperativeInhibitoryModel"; // circumbvent file name unspecified
 
 
             // Each Infer call reuses the compiled model; only the first triggers compilation.
-            Beta test = ieIter2.Infer<Beta>(pInit);
-            object termObject = ieIter2.Infer(terms);
+            Beta pInitPosterior = engine.Infer<Beta>(pInit);
+            object termObject = engine.Infer(terms);
             Bernoulli[] termPost = Distribution.ToArray<Bernoulli[]>(termObject);
 
 
             Console.WriteLine("");
             // Labels call the alpha parameters 1-alpha, so printed alpha values are read as one
             // minus the false-negative rate.
-            Console.WriteLine("1-alpha (inhibitor) = " + ieIter2.Infer(alphaThird));
-            Console.WriteLine("beta (inhibitor) = " + ieIter2.Infer(betaThird));
-            Console.WriteLine("1-alpha, FN (I)=" + ieIter2.Infer(alphaFirst));
-            Console.WriteLine("beta, FP (I)=" + ieIter2.Infer(betaFirst));
-            Console.WriteLine("1-alpha, FN (II)=" + ieIter2.Infer(alphaSecond));
-            Console.WriteLine("beta, FP (II)=" + ieIter2.Infer(betaSecond));
-            Console.WriteLine("pInit=" + ieIter2.Infer(pInit));
-            Console.WriteLine("pInh = " + ieIter2.Infer(inhInit));
+            Console.WriteLine("1-alpha (inhibitor) = " + engine.Infer(alphaThird));
+            Console.WriteLine("beta (inhibitor) = " + engine.Infer(betaThird));
+            Console.WriteLine("1-alpha, FN (I)=" + engine.Infer(alphaFirst));
+            Console.WriteLine("beta, FP (I)=" + engine.Infer(betaFirst));
+            Console.WriteLine("1-alpha, FN (II)=" + engine.Infer(alphaSecond));
+            Console.WriteLine("beta, FP (II)=" + engine.Infer(betaSecond));
+            Console.WriteLine("pInit=" + engine.Infer(pInit));
+            Console.WriteLine("pInh = " + engine.Infer(inhInit));
             Console.WriteLine("");
 
             return termPost;

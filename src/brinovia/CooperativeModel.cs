@@ -35,13 +35,11 @@ namespace brinovia
             var nTerms = Variable.Observed(handler.nTerms).Named("nTerms");
 
             // gene and term ranges
-            var g = new Range(nTerms);
-            // Despite the names, g ranges over terms and t over genes; every array below follows
-            // that pairing.
-            var t = new Range(nGenes);
+            var term = new Range(nTerms);
+            var gene = new Range(nGenes);
 
             // priors
-            var terms = Variable.Array<bool>(g).Named("terms");
+            var terms = Variable.Array<bool>(term).Named("terms");
             // Marks the term posteriors as sparse, so values within 0.001 of a common value are
             // stored once.
             terms.SetSparsity(Sparsity.ApproximateWithTolerance(0.001));
@@ -62,69 +60,68 @@ namespace brinovia
             var betaSecond = Variable.Beta(beta21, beta22).Named("betaSecond");
 
             // gene set
-            var observedOne = Variable.Observed((bool[])handler.activeGenes["second"], t).Named("oprot");
-            var observedTwo = Variable.Observed((bool[])handler.activeGenes["first"], t).Named("omrna");
-            var missingSecond = Variable.Observed((bool[])handler.activeGenes["missSecond"], t).Named("missSecond");
-            var product = Variable.Array<bool>(t).Named("hprot");
+            var observedSecond = Variable.Observed((bool[])handler.activeGenes["second"], gene).Named("oprot");
+            var observedFirst = Variable.Observed((bool[])handler.activeGenes["first"], gene).Named("omrna");
+            var missingSecond = Variable.Observed((bool[])handler.activeGenes["missSecond"], gene).Named("missSecond");
+            var product = Variable.Array<bool>(gene).Named("hprot");
 
             // assignment
-            var assignment = Variable.Array<int>(t).Named("assign");
-            // Each gene gets its own inner range whose length is assignment[t], so genes can have
+            var assignment = Variable.Array<int>(gene).Named("assign");
+            // Each gene gets its own inner range whose length is assignment[gene], so genes can have
             // differing numbers of terms.
-            var assignRange = new Range(assignment[t]);
-            var ass_jagged = Variable.Array(Variable.Array<int>(assignRange), t).Named("assJagged");
+            var assignRange = new Range(assignment[gene]);
+            var ass_jagged = Variable.Array(Variable.Array<int>(assignRange), gene).Named("assJagged");
 
             //parameters and observed variables
-            using (Variable.ForEach(g))
-                terms[g].SetTo(Variable.Bernoulli(pInit));
+            using (Variable.ForEach(term))
+                terms[term].SetTo(Variable.Bernoulli(pInit));
             // AllTrue over the subarray of assigned terms: one off term makes the product false. A
             // gene with zero assigned terms gets AllTrue of nothing.
-            product[t] = Variable.AllTrue(Variable.Subarray(terms, ass_jagged[t]));
+            product[gene] = Variable.AllTrue(Variable.Subarray(terms, ass_jagged[gene]));
 
-            using (Variable.ForEach(t))
+            using (Variable.ForEach(gene))
             {
                 // When the second layer is present for a gene, both observations depend on
-                // product; when it is missing, only observedTwo is tied to the model.
-                using (Variable.IfNot(missingSecond[t]))
+                // product; when it is missing, only observedFirst is tied to the model.
+                using (Variable.IfNot(missingSecond[gene]))
                 {
                     // With product false, the observation is drawn with the alpha rate; with
                     // product true, with the beta rate.
-                    using (Variable.IfNot(product[t]))
+                    using (Variable.IfNot(product[gene]))
                     {
-                        observedOne[t].SetTo(Variable.Bernoulli(alphaSecond));
-                        observedTwo[t].SetTo(Variable.Bernoulli(alphaFirst));
+                        observedSecond[gene].SetTo(Variable.Bernoulli(alphaSecond));
+                        observedFirst[gene].SetTo(Variable.Bernoulli(alphaFirst));
                     }
-                    using (Variable.If(product[t]))
+                    using (Variable.If(product[gene]))
                     {
-                        observedOne[t].SetTo(Variable.Bernoulli(betaSecond));
-                        observedTwo[t].SetTo(Variable.Bernoulli(betaFirst));
+                        observedSecond[gene].SetTo(Variable.Bernoulli(betaSecond));
+                        observedFirst[gene].SetTo(Variable.Bernoulli(betaFirst));
                     }
                 }
-                using (Variable.If(missingSecond[t]))
+                using (Variable.If(missingSecond[gene]))
                 {
-                    using (Variable.IfNot(product[t]))
+                    using (Variable.IfNot(product[gene]))
                     {
-                        observedTwo[t].SetTo(Variable.Bernoulli(alphaFirst));
+                        observedFirst[gene].SetTo(Variable.Bernoulli(alphaFirst));
                     }
-                    using (Variable.If(product[t]))
+                    using (Variable.If(product[gene]))
                     {
-                        observedTwo[t].SetTo(Variable.Bernoulli(betaFirst));
+                        observedFirst[gene].SetTo(Variable.Bernoulli(betaFirst));
                     }
                 }
             }
             #endregion
             #region --- SET OBSERVED VARIABLES ---
-            // These observed values must be set before Infer runs, and assignment[t] must equal
-            // the length of ass_jagged[t].
+            // These observed values must be set before Infer runs, and assignment[gene] must equal
+            // the length of ass_jagged[gene].
             assignment.ObservedValue = handler.assign; // set observed value of assignment to handler.assign
             ass_jagged.ObservedValue = handler.ass_jagged;
             #endregion
             #region --- INFER ---
             // initialisation
             Bernoulli[] initialTerm = new Bernoulli[nTerms.ObservedValue];
-            // initialGene and initialTerm are built but never passed to the engine, so the random
-            // draws have no effect on inference.
-            Gaussian[] initialGene = new Gaussian[nTerms.ObservedValue];
+            // initialTerm is built but never passed to the engine, so the random draws have no
+            // effect on inference.
             for (int i = 0; i < nTerms.ObservedValue; i++)
             {
                 int tmp = Rand.Binomial(1, 0.6);
@@ -148,9 +145,9 @@ namespace brinovia
             engine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
             // Sequential on both ranges together with serial schedules updates genes and terms one
             // at a time within each iteration.
-            t.AddAttribute(new Sequential());
+            gene.AddAttribute(new Sequential());
             engine.Compiler.UseSerialSchedules = true;
-            g.AddAttribute(new Sequential());
+            term.AddAttribute(new Sequential());
             engine.ModelName = "CooperativeModel";
             var decision = engine.Infer(terms);
             var inferred = Distribution.ToArray<Bernoulli[]>(decision);

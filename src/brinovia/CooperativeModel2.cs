@@ -36,26 +36,25 @@ namespace brinovia
             var nTerms = Variable.Observed(handler.nTerms).Named("nTerms");
 
             // gene and term ranges
-            var g = new Range(nTerms);
-            var t = new Range(nGenes);
+            var term = new Range(nTerms);
+            var gene = new Range(nGenes);
 
             // layers of rules
-            var terms = Variable.Array<bool>(g).Named("terms");
+            var terms = Variable.Array<bool>(term).Named("terms");
             terms.SetSparsity(Sparsity.ApproximateWithTolerance(0.001));
-            var products = Variable.Array<bool>(t).Named("hprot");
+            var products = Variable.Array<bool>(gene).Named("hprot");
 
             List<Layer> layers = new List<Layer>();
             // There is one layer per active gene set, numbered from 1 for naming.
             for (int i = 0; i < handler.active_genes.Count; i++)
             {
-                Layer l = new Layer(i + 1);
-                layers.Add(l);
+                layers.Add(new Layer(i + 1));
             }
             Console.WriteLine("Number layers: " + layers.Count);
             Console.WriteLine("number active gene sets: " + handler.active_genes.Count);
             for (int i = 0; i < handler.active_genes.Count; i++)
             {
-                layers[i].observed = Variable.Observed(handler.active_genes[i], t).Named("observed"+(i+1));
+                layers[i].observed = Variable.Observed(handler.active_genes[i], gene).Named("observed"+(i+1));
             }
             
             // priors
@@ -70,14 +69,14 @@ namespace brinovia
             }
 
             // assignment
-            var assignment = Variable.Array<int>(t).Named("assign");
-            var assignRange = new Range(assignment[t]);
-            var ass_jagged = Variable.Array(Variable.Array<int>(assignRange), t).Named("assJagged");
+            var assignment = Variable.Array<int>(gene).Named("assign");
+            var assignRange = new Range(assignment[gene]);
+            var ass_jagged = Variable.Array(Variable.Array<int>(assignRange), gene).Named("assJagged");
 
             //parameters and observed variables
-            using (Variable.ForEach(g))
-                terms[g].SetTo(Variable.Bernoulli(pInit));
-            products[t] = Variable.AllTrue(Variable.Subarray(terms, ass_jagged[t]));
+            using (Variable.ForEach(term))
+                terms[term].SetTo(Variable.Bernoulli(pInit));
+            products[gene] = Variable.AllTrue(Variable.Subarray(terms, ass_jagged[gene]));
 
             // missing gene sets
             var missings = handler.missing_genes;
@@ -85,34 +84,34 @@ namespace brinovia
             // missings.Count must be below layers.Count.
             for (int i = 0; i < missings.Count; i++)
             {
-                layers[i + 1].missing = Variable.Observed(missings[i], t).Named("missing" + (i + 1));
+                layers[i + 1].missing = Variable.Observed(missings[i], gene).Named("missing" + (i + 1));
             }
 
-            using (Variable.ForEach(t))
+            using (Variable.ForEach(gene))
             {
                 // The reference layer has no missing mask and is tied to products once per gene.
-                using (Variable.IfNot(products[t]))
+                using (Variable.IfNot(products[gene]))
                 {
-                    layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].alpha_distribution));
+                    layers[0].observed[gene].SetTo(Variable.Bernoulli(layers[0].alpha_distribution));
                 }
-                using (Variable.If(products[t]))
+                using (Variable.If(products[gene]))
                 {
-                    layers[0].observed[t].SetTo(Variable.Bernoulli(layers[0].beta_distribution));
+                    layers[0].observed[gene].SetTo(Variable.Bernoulli(layers[0].beta_distribution));
                 }
                 // Starts at 1 because layer 0 is tied in above.
                 for (int i = 1; i < layers.Count; i++)
                 {
-                    // Every layer from 1 upward reads missing[t], so each of them needs a mask.
+                    // Every layer from 1 upward reads missing[gene], so each of them needs a mask.
                     // When layer i is missing for a gene, it adds no evidence.
-                    using (Variable.IfNot(layers[i].missing[t]))
+                    using (Variable.IfNot(layers[i].missing[gene]))
                     {
-                        using (Variable.IfNot(products[t]))
+                        using (Variable.IfNot(products[gene]))
                         {
-                            layers[i].observed[t].SetTo(Variable.Bernoulli(layers[i].alpha_distribution));
+                            layers[i].observed[gene].SetTo(Variable.Bernoulli(layers[i].alpha_distribution));
                         }
-                        using (Variable.If(products[t]))
+                        using (Variable.If(products[gene]))
                         {
-                            layers[i].observed[t].SetTo(Variable.Bernoulli(layers[i].beta_distribution));
+                            layers[i].observed[gene].SetTo(Variable.Bernoulli(layers[i].beta_distribution));
                         }
                     }
                 }
@@ -128,9 +127,6 @@ namespace brinovia
             #region --- INFER ---
             // initialisation
             Bernoulli[] initialTerm = new Bernoulli[nTerms.ObservedValue];
-            // As with initialTerm, these arrays are filled but never used as engine
-            // initialisations.
-            Gaussian[] initialGene = new Gaussian[nTerms.ObservedValue];
             for (int i = 0; i < nTerms.ObservedValue; i++)
             {
                 int tmp = Rand.Binomial(1, 0.6);
@@ -153,9 +149,9 @@ namespace brinovia
             engine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
             // Sequential ranges and serial schedules make each iteration update genes, then terms,
             // in order.
-            t.AddAttribute(new Sequential());
+            gene.AddAttribute(new Sequential());
             engine.Compiler.UseSerialSchedules = true;
-            g.AddAttribute(new Sequential());
+            term.AddAttribute(new Sequential());
             engine.ModelName = "CooperativeModel";
             var decision = engine.Infer(terms);
             var inferred = Distribution.ToArray<Bernoulli[]>(decision);

@@ -47,17 +47,15 @@ namespace brinovia
             // 1, so at least two data sets are required.
             for (int i = 0; i < handler.active_genes.Count; i++)
 			{
-                Layer layer = new Layer(i+1);
-                layers.Add(layer);
+                layers.Add(new Layer(i+1));
             }
             Console.WriteLine("Number layers: " + layers.Count);
             Console.WriteLine("number active gene sets: " + handler.active_genes.Count );
-            var inputList = handler.active_genes;
-            for (int i = 0; i < inputList.Count; i++)
+            for (int i = 0; i < handler.active_genes.Count; i++)
 			{
 			    // Each observed array must have nGenes entries, since it is indexed by the entity
 			    // range.
-			    layers[i].observed = Variable.Observed(inputList[i],entity).Named("observed" + (i+1));
+			    layers[i].observed = Variable.Observed(handler.active_genes[i],entity).Named("observed" + (i+1));
 			}
             Variable<double> pInit1 = Variable.Observed((double)parameters.p.Item1).Named("pInit1");
             Variable<double> pInit2 = Variable.Observed((double)parameters.p.Item2).Named("pInit2");
@@ -73,8 +71,8 @@ namespace brinovia
             VariableArray<int> assign = Variable.Array<int>(entity).Named("assign");
             // Each gene's assignment count sizes its inner array, so assign must hold the lengths
             // of the rows in ass_jagged.
-            Range adj = new Range(assign[entity]);
-            VariableArray<VariableArray<int>, int[][]> ass_jagged = Variable.Array(Variable.Array<int>(adj), entity).Named("assJagged");
+            Range assignRange = new Range(assign[entity]);
+            VariableArray<VariableArray<int>, int[][]> ass_jagged = Variable.Array(Variable.Array<int>(assignRange), entity).Named("assJagged");
             using (Variable.ForEach(term))
             {
                 terms[term].SetTo(Variable.Bernoulli(pInit));
@@ -130,13 +128,12 @@ namespace brinovia
 
             //PRIOR
             MicrosoftResearch.Infer.Distributions.Bernoulli[] priorGammas = new MicrosoftResearch.Infer.Distributions.Bernoulli[numberTerms.ObservedValue];
-            MicrosoftResearch.Infer.Distributions.Gaussian[] pr = new MicrosoftResearch.Infer.Distributions.Gaussian[numberTerms.ObservedValue];
 
             for (int i = 0; i < numberTerms.ObservedValue; i++)
             {
                 // Random 0/1 draws with P(1)=0.6, fed into priorGammas, which is never passed to
                 // the engine here.
-                int coin1 = (MicrosoftResearch.Infer.Maths.Rand.Binomial(1, 0.6));
+                int coin1 = Rand.Binomial(1, 0.6);
                 priorGammas[i] = Bernoulli.PointMass(coin1 == 1);
             }
             Variable<IDistribution<double>> alphaInitialiser = Variable.New<IDistribution<double>>().Named("alphaInitialiser");
@@ -158,8 +155,8 @@ namespace brinovia
             engine.Compiler.UseSerialSchedules = true;
             term.AddAttribute(new Sequential());
             engine.ModelName = "CooperativeModel";
-            object gammyObj = engine.Infer(terms);
-            Bernoulli[] gammy = Distribution.ToArray<Bernoulli[]>(gammyObj);
+            object posterior = engine.Infer(terms);
+            Bernoulli[] termPosteriors = Distribution.ToArray<Bernoulli[]>(posterior);
             Console.WriteLine("");
             for (int i = 0; i < layers.Count; i++)
             {
@@ -170,7 +167,7 @@ namespace brinovia
             }
             Console.WriteLine("pInit=" + engine.Infer(pInit));
             Console.WriteLine("");
-            return gammy;
+            return termPosteriors;
         }
     }
 }

@@ -43,15 +43,13 @@ namespace brinovia
             // layers 0 to 2, so the data must hold at least three layers.
             for (int i = 0; i < handler.active_genes.Count; i++)
             {
-                var layer = new Layer(i + 1);
-                layers.Add(layer);
+                layers.Add(new Layer(i + 1));
             }
             Console.WriteLine("Number layers: " + layers.Count);
             Console.WriteLine("number active gene sets: " + handler.active_genes.Count);
-            var active_genes = handler.active_genes; ;
-            for (int i = 0; i < active_genes.Count; i++)
+            for (int i = 0; i < handler.active_genes.Count; i++)
             {
-                layers[i].observed = Variable.Observed(active_genes[i], genes).Named("observed" + (i + 1));
+                layers[i].observed = Variable.Observed(handler.active_genes[i], genes).Named("observed" + (i + 1));
             }
             
             var p1 = Variable.Observed<double>(parameters.p.Item1).Named("pInit1");
@@ -69,21 +67,21 @@ namespace brinovia
 
             VariableArray<int> assign = Variable.Array<int>(genes).Named("assign");
             Range inner = new Range(assign[genes]);
-            VariableArray<VariableArray<int>, int[][]> ass_jaged = Variable.Array(Variable.Array<int>(inner), genes).Named("assJagged");
+            VariableArray<VariableArray<int>, int[][]> ass_jagged = Variable.Array(Variable.Array<int>(inner), genes).Named("assJagged");
 
             using (Variable.ForEach(terms))
             {
                 gene_set_terms[terms].SetTo(Variable.Bernoulli(pInit));
             }
-            h_prots[genes] = Variable.AllTrue(Variable.Subarray(gene_set_terms, ass_jaged[genes]));
+            h_prots[genes] = Variable.AllTrue(Variable.Subarray(gene_set_terms, ass_jagged[genes]));
 
 
-            List<bool[]> protein_expression = handler.missing_genes;
+            List<bool[]> missingGenes = handler.missing_genes;
             // Here missing flags line up with layers from 0, so missing_genes needs an entry for
             // every layer used.
-            for (int i = 0; i < protein_expression.Count; i++)
+            for (int i = 0; i < missingGenes.Count; i++)
             {
-                layers[i].missing = Variable.Observed(protein_expression[i], genes).Named("missing" + (i + 1));
+                layers[i].missing = Variable.Observed(missingGenes[i], genes).Named("missing" + (i + 1));
             }
 
             using (Variable.ForEach(genes))
@@ -124,10 +122,9 @@ namespace brinovia
 
 
             assign.ObservedValue = handler.assign;
-            ass_jaged.ObservedValue = handler.ass_jagged;
+            ass_jagged.ObservedValue = handler.ass_jagged;
 
             Bernoulli[] init_pos_value = new Bernoulli[nTerms.ObservedValue];
-            var init_pos_value2 = new Gaussian[nTerms.ObservedValue];
             for (int i = 0; i < nTerms.ObservedValue; i++)
             {
                 var val = Rand.Binomial(1, 0.6);
@@ -146,30 +143,30 @@ namespace brinovia
             alphaInitialiser.ObservedValue = Beta.PointMass(0.9);
             betaInitialiser.ObservedValue = Beta.PointMass(0.1);
 
-            InferenceEngine InfEngine = new InferenceEngine();
-            InfEngine.NumberOfIterations = parameters.iterations;
-            InfEngine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
+            InferenceEngine engine = new InferenceEngine();
+            engine.NumberOfIterations = parameters.iterations;
+            engine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
             genes.AddAttribute(new Sequential());
-            InfEngine.Compiler.UseSerialSchedules = true;
+            engine.Compiler.UseSerialSchedules = true;
             terms.AddAttribute(new Sequential());
             
-            InfEngine.ModelName = "CooperativeModel";
-            object post = InfEngine.Infer(gene_set_terms);
-            Bernoulli[] posterior_A = Distribution.ToArray<Bernoulli[]>(post);
+            engine.ModelName = "CooperativeModel";
+            object posterior = engine.Infer(gene_set_terms);
+            Bernoulli[] termPosteriors = Distribution.ToArray<Bernoulli[]>(posterior);
 
 
             Console.WriteLine("");
             for (int i = 0; i < layers.Count; i++)
             {
                 // Infer is called again here after the run; the engine reuses the compiled model.
-                Console.WriteLine("alpha, FN (" + (i + 1) + ")=" + InfEngine.Infer(layers[i].alpha_distribution));
-                Console.WriteLine("beta,  FP (" + (i + 1) + ")=" + InfEngine.Infer(layers[i].beta_distribution));
+                Console.WriteLine("alpha, FN (" + (i + 1) + ")=" + engine.Infer(layers[i].alpha_distribution));
+                Console.WriteLine("beta,  FP (" + (i + 1) + ")=" + engine.Infer(layers[i].beta_distribution));
             }
-            Console.WriteLine("pInit=" + InfEngine.Infer(pInit));
+            Console.WriteLine("pInit=" + engine.Infer(pInit));
             Console.WriteLine("");
 
 
-            return posterior_A;
+            return termPosteriors;
             
         }
 

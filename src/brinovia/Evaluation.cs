@@ -102,17 +102,17 @@ namespace brinovia
             handler = new FileHandler2(filenames);
             handler.parseFiles();
             CooperativeInhibitoryModel model = new CooperativeInhibitoryModel(handler, parameters);
-            Bernoulli[] gammy2 = model.Run();
-            Dictionary<string, double> modelData_2 = new Dictionary<string, double>();
+            Bernoulli[] termPosteriors = model.Run();
+            Dictionary<string, double> probFalse = new Dictionary<string, double>();
                 //only falses
-            for (int i = 0; i < gammy2.GetLength(0); i++)
+            for (int i = 0; i < termPosteriors.GetLength(0); i++)
             {
                 // Writes P(term false) for each term; Add throws if a term name appears twice.
-                modelData_2.Add(handler.terms[i], gammy2[i].GetProbFalse());
+                probFalse.Add(handler.terms[i], termPosteriors[i].GetProbFalse());
             }
             
             //Write values and names of t-probabilities in output file
-            printArrayToFile(modelData_2, path_output);
+            printArrayToFile(probFalse, path_output);
             
         }
 
@@ -208,38 +208,38 @@ namespace brinovia
         /// </summary>
         internal void runModel(BrinoviaModel model, FileHandler2 handler, string path)
         {
-            Bernoulli[] gammy2 = model.Run();
-            Dictionary<string, double> modelData_2 = new Dictionary<string, double>();
-            for (int i = 0; i < gammy2.GetLength(0); i++)
+            Bernoulli[] termPosteriors = model.Run();
+            Dictionary<string, double> probFalse = new Dictionary<string, double>();
+            for (int i = 0; i < termPosteriors.GetLength(0); i++)
             {
-                modelData_2.Add(handler.terms[i], gammy2[i].GetProbFalse());
+                probFalse.Add(handler.terms[i], termPosteriors[i].GetProbFalse());
             }
-            printArrayToFile(modelData_2, path);
+            printArrayToFile(probFalse, path);
         }
 
         private void runCooperativeModel()
         {
             CooperativeModel2 model = new CooperativeModel2(handler, parameters);
-            Bernoulli[] gammy2 = model.Run();
-            Dictionary<string, double> modelData_2 = new Dictionary<string, double>();
+            Bernoulli[] termPosteriors = model.Run();
+            Dictionary<string, double> probFalse = new Dictionary<string, double>();
             //only falses
-            for (int i = 0; i < gammy2.GetLength(0); i++)
+            for (int i = 0; i < termPosteriors.GetLength(0); i++)
             {
-                modelData_2.Add(handler.terms[i], gammy2[i].GetProbFalse());
+                probFalse.Add(handler.terms[i], termPosteriors[i].GetProbFalse());
             }
             // The unsorted writer writes values only, no term names, so line order alone ties each
             // value to its term.
-            printArrayToFileUnsorted(modelData_2);
+            printArrayToFileUnsorted(probFalse);
         }
 
         private void printArrayToFile(Dictionary<string, double> data, string path)
         {
             // Sorted by descending value; ToDictionary then keeps that insertion order when the
             // dictionary is enumerated.
-            Dictionary<string, double> myDictSorted = data.OrderByDescending(entry => entry.Value).ToDictionary(pair => pair.Key, pair => pair.Value);
+            Dictionary<string, double> sorted = data.OrderByDescending(entry => entry.Value).ToDictionary(pair => pair.Key, pair => pair.Value);
 
-            double[] values = myDictSorted.Values.Select(v => (double)v).ToArray();
-            string[] keys = myDictSorted.Keys.Select(v => (string)v).ToArray();
+            double[] values = sorted.Values.ToArray();
+            string[] keys = sorted.Keys.ToArray();
 
             StreamWriter output = new StreamWriter(path);
             for (int i = 0; i < values.Length; i++)
@@ -256,8 +256,8 @@ namespace brinovia
 
         private void printArrayToFileUnsorted(Dictionary<string, double> data)
         {
-            double[] values = data.Values.Select(v => (double)v).ToArray();
-            string[] keys = data.Keys.Select(v => (string)v).ToArray();
+            double[] values = data.Values.ToArray();
+            string[] keys = data.Keys.ToArray();
             StreamWriter output = new StreamWriter(path_output);
             for (int i = 0; i < values.Length; i++)
             {

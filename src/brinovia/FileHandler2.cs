@@ -193,17 +193,17 @@ namespace brinovia
         {
 
             // first
-            bool[] missing = readFileBool(inputFilePathFirst);
-            active_genes.Add(missing);
+            bool[] first = readFileBool(inputFilePathFirst);
+            active_genes.Add(first);
             // Assigning through the indexer replaces existing entries, so repeated calls overwrite
             // the keys rather than throwing as Hashtable.Add would.
-            activeGenes["first"] = missing;
+            activeGenes["first"] = first;
 
             if (inputFilePathFirstMissing != "" && inputFilePathFirstMissing != null)
             {
-                bool[] first = readFileBool(inputFilePathFirstMissing);
-                missing_genes.Add(first);
-                activeGenes["missFirst"] = first;
+                bool[] firstMissing = readFileBool(inputFilePathFirstMissing);
+                missing_genes.Add(firstMissing);
+                activeGenes["missFirst"] = firstMissing;
             }
 
             // second
@@ -216,9 +216,9 @@ namespace brinovia
 
             if (inputFilePathSecondMissing != "" && inputFilePathSecondMissing != null)
             {
-                bool[] second = readFileBool(inputFilePathSecondMissing);
-                missing_genes.Add(second);
-                activeGenes["missSecond"] = second;
+                bool[] secondMissing = readFileBool(inputFilePathSecondMissing);
+                missing_genes.Add(secondMissing);
+                activeGenes["missSecond"] = secondMissing;
             }
 
             // third
@@ -232,9 +232,9 @@ namespace brinovia
             // third
             if (inputFilePathThirdMissing != "" && inputFilePathThirdMissing != null)
             {
-                bool[] third = readFileBool(inputFilePathThirdMissing);
-                missing_genes.Add(third);
-                activeGenes["missThird"] = third;
+                bool[] thirdMissing = readFileBool(inputFilePathThirdMissing);
+                missing_genes.Add(thirdMissing);
+                activeGenes["missThird"] = thirdMissing;
             }
 
             // genesets
@@ -242,7 +242,7 @@ namespace brinovia
             activeGenes["terms"] = terms;
 
             // just the first number..
-            nGenes = missing.Length;
+            nGenes = first.Length;
             ass_jagged = new int[nGenes][];
             assign = new int[nGenes];
 
@@ -270,9 +270,9 @@ namespace brinovia
             } else
             {
                 nGenes = this.pValues.DataArray[0].Length;
-                bool[] second = readFileBool(inputFilePathSecondMissing);
-                missing_genes.Add(second);
-                activeGenes["missSecond"] = second;
+                bool[] secondMissing = readFileBool(inputFilePathSecondMissing);
+                missing_genes.Add(secondMissing);
+                activeGenes["missSecond"] = secondMissing;
             }
 
             // The arrays must be sized before LoadAssignData fills them in place.

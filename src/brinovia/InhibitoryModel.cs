@@ -31,18 +31,18 @@ namespace brinovia
         {
             Variable<int> nGenes = Variable.Observed(handler.nGenes).Named("nGenes");
             Variable<int> nTerms = Variable.Observed(handler.nTerms).Named("nTerms");
-            Range r1 = new Range(nTerms);
-            Range r2 = new Range(nGenes);
+            Range term = new Range(nTerms);
+            Range gene = new Range(nGenes);
 
-            VariableArray<bool> terms = Variable.Array<bool>(r1).Named("terms");
+            VariableArray<bool> terms = Variable.Array<bool>(term).Named("terms");
             // setting sparsity
             terms.SetSparsity(Sparsity.ApproximateWithTolerance(0.001));
-            VariableArray<bool> hiddenGene = Variable.Array<bool>(r2).Named("hiddenGene");
-            VariableArray<bool> hiddenInh = Variable.Array<bool>(r2).Named("hiddenInh");
+            VariableArray<bool> hiddenGene = Variable.Array<bool>(gene).Named("hiddenGene");
+            VariableArray<bool> hiddenInh = Variable.Array<bool>(gene).Named("hiddenInh");
 
             // biomarker
-            VariableArray<bool> observedInh = Variable.Observed((bool[])handler.activeGenes["second"], r2).Named("observedInh");
-            VariableArray<bool> observedGene = Variable.Observed((bool[])handler.activeGenes["first"], r2).Named("observedGene");
+            VariableArray<bool> observedInh = Variable.Observed((bool[])handler.activeGenes["second"], gene).Named("observedInh");
+            VariableArray<bool> observedGene = Variable.Observed((bool[])handler.activeGenes["first"], gene).Named("observedGene");
 
             Variable<double> pInit1 = Variable.Observed((double)parameters.p.Item1).Named("pInit1");
             Variable<double> pInit2 = Variable.Observed((double)parameters.p.Item2).Named("pInit2");
@@ -74,57 +74,57 @@ namespace brinovia
 
 
 
-            VariableArray<int> assign = Variable.Array<int>(r2).Named("assign");
+            VariableArray<int> assign = Variable.Array<int>(gene).Named("assign");
             // Each gene's inner range length comes from assign, which is why assign is observed
             // before inference.
-            Range r1ass = new Range(assign[r2]);
+            Range assignRange = new Range(assign[gene]);
 
-            VariableArray<VariableArray<int>, int[][]> assJagged = Variable.Array(Variable.Array<int>(r1ass), r2).Named("assJagged");
+            VariableArray<VariableArray<int>, int[][]> assJagged = Variable.Array(Variable.Array<int>(assignRange), gene).Named("assJagged");
 
-            using (Variable.ForEach(r1))
+            using (Variable.ForEach(term))
             {
-                terms[r1].SetTo(Variable.Bernoulli(pInit));
+                terms[term].SetTo(Variable.Bernoulli(pInit));
             }
 
-            using (Variable.ForEach(r2))
+            using (Variable.ForEach(gene))
             {
-                hiddenInh[r2].SetTo(Variable.Bernoulli(inhInit));
+                hiddenInh[gene].SetTo(Variable.Bernoulli(inhInit));
             }
 
             // A gene is hidden-on only if all of its assigned terms are on. A gene with no terms
             // gives an empty AllTrue and is therefore always on.
-            hiddenGene[r2] = Variable.AllTrue(Variable.Subarray(terms, assJagged[r2]));
+            hiddenGene[gene] = Variable.AllTrue(Variable.Subarray(terms, assJagged[gene]));
 
             // Each combination of hidden gene and inhibitor chooses which error-rate parameter
             // generates the observed gene and inhibitor. When the gene is off but the inhibitor is
             // on, the gene uses beta like a gene that is on.
-            using (Variable.ForEach(r2))
+            using (Variable.ForEach(gene))
             {
-                using (Variable.IfNot(hiddenGene[r2]))
+                using (Variable.IfNot(hiddenGene[gene]))
                 {
-                    using (Variable.If(hiddenInh[r2]))
+                    using (Variable.If(hiddenInh[gene]))
                     {
-                        observedGene[r2].SetTo(Variable.Bernoulli(betaGene));
-                        observedInh[r2].SetTo(Variable.Bernoulli(alphaInh));
+                        observedGene[gene].SetTo(Variable.Bernoulli(betaGene));
+                        observedInh[gene].SetTo(Variable.Bernoulli(alphaInh));
                     }
-                    using (Variable.IfNot(hiddenInh[r2]))
+                    using (Variable.IfNot(hiddenInh[gene]))
                     {
-                        observedGene[r2].SetTo(Variable.Bernoulli(alphaGene));
-                        observedInh[r2].SetTo(Variable.Bernoulli(betaInh));
+                        observedGene[gene].SetTo(Variable.Bernoulli(alphaGene));
+                        observedInh[gene].SetTo(Variable.Bernoulli(betaInh));
                     }
                 }
 
-                using (Variable.If(hiddenGene[r2]))
+                using (Variable.If(hiddenGene[gene]))
                 {
-                    using (Variable.If(hiddenInh[r2]))
+                    using (Variable.If(hiddenInh[gene]))
                     {
-                        observedGene[r2].SetTo(Variable.Bernoulli(alphaGene));
-                        observedInh[r2].SetTo(Variable.Bernoulli(alphaInh));
+                        observedGene[gene].SetTo(Variable.Bernoulli(alphaGene));
+                        observedInh[gene].SetTo(Variable.Bernoulli(alphaInh));
                     }
-                    using (Variable.IfNot(hiddenInh[r2]))
+                    using (Variable.IfNot(hiddenInh[gene]))
                     {
-                        observedInh[r2].SetTo(Variable.Bernoulli(betaInh));
-                        observedGene[r2].SetTo(Variable.Bernoulli(betaGene));
+                        observedInh[gene].SetTo(Variable.Bernoulli(betaInh));
+                        observedGene[gene].SetTo(Variable.Bernoulli(betaGene));
 
                     }
                 }
@@ -133,10 +133,9 @@ namespace brinovia
             assign.ObservedValue = handler.assign;
             assJagged.ObservedValue = handler.ass_jagged;
 
-            // These random point masses are built but never passed to the engine, and initGene is
-            // unused. Rand.Binomial still consumes random draws.
+            // These random point masses are built but never passed to the engine. Rand.Binomial
+            // still consumes random draws.
             Bernoulli[] initTerm = new Bernoulli[nTerms.ObservedValue];
-            Gaussian[] initGene = new Gaussian[nTerms.ObservedValue];
             for (int i = 0; i < nTerms.ObservedValue; i++)
             {
                 int result = Rand.Binomial(1, 0.6);
@@ -172,9 +171,9 @@ namespace brinovia
 
             // pInit is inferred before terms, and each Infer call reuses the compiled model with
             // the same observed values.
-            var tmix = engine.Infer<Beta>(pInit);
-            var tout = engine.Infer(terms);
-            Bernoulli[] output = Distribution.ToArray<Bernoulli[]>(tout);
+            var pInitPosterior = engine.Infer<Beta>(pInit);
+            var posterior = engine.Infer(terms);
+            Bernoulli[] output = Distribution.ToArray<Bernoulli[]>(posterior);
             Console.WriteLine("");
 
             // These printed labels come from the variables' roles in the model.
@@ -183,7 +182,7 @@ namespace brinovia
             Console.WriteLine("1-alpha (gene) = " + engine.Infer(alphaGene));
             Console.WriteLine("beta (gene) = " + engine.Infer(betaGene));
             Console.WriteLine("pInh = " + engine.Infer(inhInit));
-            Console.WriteLine("pGene =" + tmix);
+            Console.WriteLine("pGene =" + pInitPosterior);
             Console.WriteLine("");
             return output;
         }

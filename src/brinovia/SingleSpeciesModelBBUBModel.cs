@@ -192,7 +192,6 @@ namespace brinovia
             Console.WriteLine("pInit=" + pinit);
             Console.WriteLine("");
 
-            engine = null;
             return hinf;
 
         }

@@ -262,7 +262,6 @@ namespace brinovia
             Console.WriteLine("pInit=" + pinit);
             Console.WriteLine("");
 
-            engine = null;
             return hinf;
 
         }

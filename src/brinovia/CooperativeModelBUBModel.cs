@@ -64,8 +64,7 @@ namespace brinovia
             // from the alpha and beta arrays.
             for (int i = 0; i < handler.PValues.DataArray.Count; i++)
             {
-                var layer = new LayerCont(i + 1);
-                layers.Add(layer);
+                layers.Add(new LayerCont(i + 1));
             }
             Console.WriteLine("Number layers: " + layers.Count);
             Console.WriteLine("number active gene sets: " + handler.PValues.DataArray.Count);
@@ -82,7 +81,7 @@ namespace brinovia
             // Each gene's inner range is sized by its own assign entry, so assign[g] must equal
             // the length of ass_jagged[g].
             Range inner = new Range(assign[genes]);
-            VariableArray<VariableArray<int>, int[][]> ass_jaged = Variable.Array(Variable.Array<int>(inner), genes).Named("assJagged");
+            VariableArray<VariableArray<int>, int[][]> ass_jagged = Variable.Array(Variable.Array<int>(inner), genes).Named("assJagged");
 
 
             using (Variable.ForEach(terms))
@@ -91,15 +90,15 @@ namespace brinovia
             }
             // A gene counts as hit only when every term it maps to is active; a gene with an empty
             // term list is always hit, since AllTrue of nothing is true.
-            h_prots[genes] = Variable.AllTrue(Variable.Subarray(gene_set_terms, ass_jaged[genes]));
+            h_prots[genes] = Variable.AllTrue(Variable.Subarray(gene_set_terms, ass_jagged[genes]));
 
 
-            List<bool[]> protein_expression = handler.missing_genes;
+            List<bool[]> missingGenes = handler.missing_genes;
             // Missing flags start at layer 1, so missing_genes must hold one array fewer than
             // there are layers, or the index runs past the list.
-            for (int i = 0; i < protein_expression.Count; i++)
+            for (int i = 0; i < missingGenes.Count; i++)
             {
-                layers[i + 1].missing = Variable.Observed(protein_expression[i], genes).Named("missing" + (i + 1));
+                layers[i + 1].missing = Variable.Observed(missingGenes[i], genes).Named("missing" + (i + 1));
             }
 
             // Prior chance that a hit gene is inactive; with w2[0]=1 and w3[0]=3 it is
@@ -167,10 +166,9 @@ namespace brinovia
             // Observed values are attached only after the model is built, which is the point at
             // which the jagged ranges take their sizes.
             assign.ObservedValue = handler.assign;
-            ass_jaged.ObservedValue = handler.ass_jagged;
+            ass_jagged.ObservedValue = handler.ass_jagged;
 
             Bernoulli[] init_pos_value = new Bernoulli[nTerms.ObservedValue];
-            var init_pos_value2 = new Gaussian[nTerms.ObservedValue];
             for (int i = 0; i < nTerms.ObservedValue; i++)
             {
                 var val = Rand.Binomial(1, 0.6);
@@ -179,26 +177,26 @@ namespace brinovia
             
             
             
-            InferenceEngine InfEngine = new InferenceEngine();
-            InfEngine.NumberOfIterations = parameters.iterations;
-            InfEngine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
+            InferenceEngine engine = new InferenceEngine();
+            engine.NumberOfIterations = parameters.iterations;
+            engine.Compiler.GivePriorityTo(typeof(IsPositiveOp));
             // Sequential ranges together with serial schedules make inference sweep genes and
             // terms in order, which usually converges in fewer iterations on this kind of model.
             genes.AddAttribute(new Sequential());
-            InfEngine.Compiler.UseSerialSchedules = true;
+            engine.Compiler.UseSerialSchedules = true;
             terms.AddAttribute(new Sequential());
 
-            InfEngine.ModelName = "CooperativeModel";
-            object post = InfEngine.Infer(gene_set_terms);
-            Bernoulli[] posterior_A = Distribution.ToArray<Bernoulli[]>(post);
+            engine.ModelName = "CooperativeModel";
+            object posterior = engine.Infer(gene_set_terms);
+            Bernoulli[] termPosteriors = Distribution.ToArray<Bernoulli[]>(posterior);
 
 
             Console.WriteLine("");
-            Console.WriteLine("pInit=" + InfEngine.Infer(pInit));
+            Console.WriteLine("pInit=" + engine.Infer(pInit));
             Console.WriteLine("");
 
 
-            return posterior_A;
+            return termPosteriors;
 
         }
     }
