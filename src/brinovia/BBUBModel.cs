@@ -99,9 +99,7 @@ namespace brinovia
             double alpha = x[0];
             double beta = x[1];
 
-            double loglikelihood = NegativeLogLikelihood_Significant(alpha, beta);
-
-            return loglikelihood;
+            return NegativeLogLikelihood_Significant(alpha, beta);
         }
 
 
@@ -109,18 +107,18 @@ namespace brinovia
         {
             double loglik = 0;
 
-            double phi_unif = phi[0];
-            double phi_uni = phi[1];
+            double phi_sig = phi[0];
+            double phi_unif = phi[1];
             // The third weight is whatever remains after the first two, so phi[0] + phi[1] must
             // stay at or below 1 to keep the mixture valid. For example, phi = {0.3, 0.5} gives a
             // weight of 0.2.
-            double phi_notsig = 1 - phi_unif - phi_uni;
+            double phi_notsig = 1 - phi_sig - phi_unif;
 
             foreach (double d in pValues_NotSig.Data)
             {
-                // The uniform part adds phi_uni with no density factor, because the Beta(1,1)
+                // The uniform part adds phi_unif with no density factor, because the Beta(1,1)
                 // density is 1 on (0,1).
-                loglik += Math.Log(phi_unif * Beta.PDF(1, beta, d) + phi_uni + phi_notsig * Beta.PDF(alpha, 1, d));
+                loglik += Math.Log(phi_sig * Beta.PDF(1, beta, d) + phi_unif + phi_notsig * Beta.PDF(alpha, 1, d));
             }
 
             return -loglik;
@@ -136,9 +134,7 @@ namespace brinovia
             double beta = x[1];
             double[] phi = new double[2] { x[2], x[3] };
 
-            double loglikelihood = NegativeLogLikelihood_NotSignificant(alpha, beta, phi);
-
-            return loglikelihood;
+            return NegativeLogLikelihood_NotSignificant(alpha, beta, phi);
         }
 
         /// <summary>
@@ -151,17 +147,17 @@ namespace brinovia
             Beta betaSig = new Beta(alpha_sig, beta_sig);
             Beta betaU = new Beta(1, beta_notSig);
             //Cannot use zero, so we remove the first part of the distribution before zero
-            int sampleSizeUnif = (int)Math.Round(phi_notSig[0] * sampleSize_notSig);
+            int sampleSizeBetaU = (int)Math.Round(phi_notSig[0] * sampleSize_notSig);
 
             // Draws from 0.05 to 1, the same lower cutoff the truncated beta parts use.
             ContinuousUniform uniformL = new ContinuousUniform(0.05, 1);
-            int sampleSizeUni = (int)Math.Round(phi_notSig[1] * sampleSize_notSig);
+            int sampleSizeUnif = (int)Math.Round(phi_notSig[1] * sampleSize_notSig);
 
             Beta betaAlpha = new Beta(alpha_notSig, 1);
             // For example, phi = {0.3, 0.5} with 10 values gives parts of 3, 5 and 2.
-            int sampleSizeBet = (int)Math.Round((1 - phi_notSig[0] - phi_notSig[1]) * sampleSize_notSig);
+            int sampleSizeBetaAlpha = (int)Math.Round((1 - phi_notSig[0] - phi_notSig[1]) * sampleSize_notSig);
 
-            double[] sample = new double[sampleSize_sig + sampleSizeUnif + sampleSizeBet + sampleSizeUni];
+            double[] sample = new double[sampleSize_sig + sampleSizeBetaU + sampleSizeBetaAlpha + sampleSizeUnif];
 
             int c = 0;
             //significant beta
@@ -172,7 +168,7 @@ namespace brinovia
             }
 
             //not significant beta uniform
-            for (int i = 0; i < sampleSizeUnif; i++)
+            for (int i = 0; i < sampleSizeBetaU; i++)
             {
                 double p = betaU.Sample();
                 // Redraws until the value is at least 0.05, which truncates the part. If nearly
@@ -187,14 +183,14 @@ namespace brinovia
             }
 
             //not significant uniform
-            for (int i = 0; i < sampleSizeUni; i++)
+            for (int i = 0; i < sampleSizeUnif; i++)
             {
                 sample[c] = uniformL.Sample();
                 c++;
             }
 
             //not significant beta alpha
-            for (int i = 0; i < sampleSizeBet; i++)
+            for (int i = 0; i < sampleSizeBetaAlpha; i++)
             {
                 double p = betaAlpha.Sample();
                 while (p < 0.05)

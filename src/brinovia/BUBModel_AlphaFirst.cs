@@ -80,15 +80,15 @@ namespace brinovia
         {
             double loglik = 0;
 
-            double phi_unif = phi[0];
-            double phi_uni = phi[1];
+            double phi_sig = phi[0];
+            double phi_unif = phi[1];
             // The third weight is whatever remains after the first two, so phi[0] + phi[1] must
             // not exceed 1. A zero total density gives an infinite objective.
-            double phi_notsig = 1 - phi_unif - phi_uni;
+            double phi_notsig = 1 - phi_sig - phi_unif;
 
             foreach (double d in pvalues.Data)
             {
-                loglik += Math.Log(phi_unif * MathNet.Numerics.Distributions.Beta.PDF(alphaFirst, beta, d) + phi_uni + phi_notsig * MathNet.Numerics.Distributions.Beta.PDF(alpha, 1, d));
+                loglik += Math.Log(phi_sig * MathNet.Numerics.Distributions.Beta.PDF(alphaFirst, beta, d) + phi_unif + phi_notsig * MathNet.Numerics.Distributions.Beta.PDF(alpha, 1, d));
             }
 
             return -loglik;
@@ -101,13 +101,11 @@ namespace brinovia
         public double ObjectiveFct(int n, double[] x)
         {
             double alpha = x[0];
-            double a0 = x[1];
+            double alphaFirst = x[1];
             double beta = x[2];
             double[] phi = new double[2] { x[3], x[4] };
 
-            double loglikelihood = NegativeLogLikelihood(alpha, a0, beta, phi);
-
-            return loglikelihood;
+            return NegativeLogLikelihood(alpha, alphaFirst, beta, phi);
         }
 
         public double ObjectiveFct(int n, double[] x, bool isXFeasible)
@@ -117,9 +115,7 @@ namespace brinovia
             double beta = x[2];
             double[] phi = new double[2] { x[3], x[4] };
 
-            double loglikelihood = NegativeLogLikelihood(alpha, alphaFirst, beta, phi);
-
-            return loglikelihood;
+            return NegativeLogLikelihood(alpha, alphaFirst, beta, phi);
         }
 
         /// <summary>
@@ -130,16 +126,14 @@ namespace brinovia
         {
             double[] phi = new double[2] { x[0], x[1] };
 
-            double loglikelihood = NegativeLogLikelihood(alpha, alpha_first, beta, phi);
-
-            return loglikelihood;
+            return NegativeLogLikelihood(alpha, alpha_first, beta, phi);
         }
 
         public double[] SampleDist(double alpha, double alphaFirst, double beta, double[] phi, int sampleSize)
         {
             Beta betaA = new Beta(alphaFirst, beta);
             // Each part's count is rounded separately. For example, phi = {0.25, 0.25} with 10
-            // values gives 3, 3 and 3, which is 9 in total and not 10.
+            // values gives 2, 2 and 5 (banker's rounding), which is 9 in total and not 10.
             int sampleSizeBetaA = (int)Math.Round(phi[0] * sampleSize);
 
             Beta uniformL = new Beta(1, 1);

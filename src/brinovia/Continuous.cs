@@ -64,8 +64,6 @@ namespace brinovia
 
         public void Run()
         {
-            Random random = new Random();
-           
             double[] pValues = getPvalues();
 
             // Estimate Eta0 & Lambda using EM

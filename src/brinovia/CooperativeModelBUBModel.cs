@@ -208,7 +208,7 @@ namespace brinovia
     public class LayerCont
     {
         public int number_layer;
-        public string number_layer_;
+        public string name_layer;
         public Variable<double> alpha_a;
         public Variable<double> alpha_b;
         public Variable<double> beta_a;
@@ -229,15 +229,15 @@ namespace brinovia
         {
             if (this.number_layer == 1)
             {
-                this.number_layer_ = "First";
+                this.name_layer = "First";
             }
             else if (this.number_layer == 2)
             {
-                this.number_layer_ = "Second";
+                this.name_layer = "Second";
             }
             else if (this.number_layer == 3)
             {
-                this.number_layer_ = "Third";
+                this.name_layer = "Third";
             }
         }
     }

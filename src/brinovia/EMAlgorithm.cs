@@ -146,7 +146,7 @@ namespace brinovia
         {
             // New eta0 is the mean membership over all p-values; an empty array gives 0/0, which
             // is NaN.
-            eta0 = (double)gammas.Sum() / (double)gammas.Length;
+            eta0 = gammas.Sum() / gammas.Length;
         }
     }
 }

@@ -87,9 +87,6 @@ namespace brinovia
         public static EMAlgorithmBetaUniform Run(double[] pValues, double initialEta0, int initialBeta)
         {
             EMAlgorithmBetaUniform em = new EMAlgorithmBetaUniform(pValues, initialEta0, 1, initialBeta);
-            double[] param_i = { initialBeta, initialEta0 };
-            double[] lwr = { 2, 0.01 };
-            double[] upr = { 500, 0.99 };
             return em;
         }
 
@@ -166,7 +163,7 @@ namespace brinovia
 
         private void UpdateEta0(double[] gammas)
         {
-            eta0 = (double)gammas.Sum() / (double)gammas.Length;
+            eta0 = gammas.Sum() / gammas.Length;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace brinovia
             this.PValues = pValues;
             lambda = initialLambda;
             // At least two p-values are needed; with one, the variance divides by zero.
-            MeanPValues = (double)PValues.Sum() / PValues.Length;
+            MeanPValues = PValues.Sum() / PValues.Length;
             Variance = 0;
             for (int i = 0; i < PValues.Length; i++)
             {

@@ -9,7 +9,7 @@ namespace brinovia
     class Layer
     {
         public int number_layer;
-        public String number_layer_;
+        public String name_layer;
         public Variable<double> alpha_a;
         public Variable<double> alpha_b;
         public Variable<double> beta_a;
@@ -19,7 +19,7 @@ namespace brinovia
         public VariableArray<bool> observed;
         public VariableArray<bool> missing;
         /// <summary>
-        /// Only the numbers 1 to 3 get a name. Any other number leaves number_layer_ null, which
+        /// Only the numbers 1 to 3 get a name. Any other number leaves name_layer null, which
         /// then appears as an empty name inside the alpha and beta variable names.
         /// </summary>
         public Layer(int number)
@@ -39,8 +39,8 @@ namespace brinovia
             beta_a = Variable.Observed((double)beta.Item1).Named("beta" + number_layer + "1");
             beta_b = Variable.Observed((double)beta.Item2).Named("beta" + number_layer + "2");
 
-            alpha_distribution = Variable.Beta(alpha_a, alpha_b).Named("alpha" + number_layer_);
-            beta_distribution = Variable.Beta(beta_a, beta_b).Named("beta" + number_layer_);
+            alpha_distribution = Variable.Beta(alpha_a, alpha_b).Named("alpha" + name_layer);
+            beta_distribution = Variable.Beta(beta_a, beta_b).Named("beta" + name_layer);
         }
 
         public void initiateAlphaBeta( 
@@ -55,13 +55,13 @@ namespace brinovia
         {
             if (number_layer == 1)
             {
-                number_layer_ = "First";
+                name_layer = "First";
             } else if (number_layer == 2)
             {
-                number_layer_ = "Second";
+                name_layer = "Second";
             } else if (number_layer == 3)
             {
-                number_layer_ = "Third";
+                name_layer = "Third";
             }
         }
     }

@@ -84,10 +84,10 @@ namespace brinovia
         protected double EstimateEta()
         {
             int n = pValues.Length;
-            double[] i = new double[n];
+            double[] ranks = new double[n];
             for (int j = 0; j < n; j++)
             {
-                i[j] = n - j;
+                ranks[j] = n - j;
             }
 
             // The array is copied first so that sorting leaves PValues in its original order.
@@ -98,7 +98,7 @@ namespace brinovia
             double[] tmp = new double[n];
             for (int j = 0; j < n; j++)
             {
-                double val = (n / i[j]) * pvsort[j];
+                double val = (n / ranks[j]) * pvsort[j];
                 if (val < 1.0)
                 {
                     tmp[j] = val;
@@ -113,7 +113,7 @@ namespace brinovia
             double[] tmp2 = new double[n];
             for (int j = 0; j < n; j++)
             {
-                tmp2[j] = (i[j] * tmp[j]);
+                tmp2[j] = (ranks[j] * tmp[j]);
             }
             return (tmp2.Sum() / n / nP1) * 2.0;
         }
